@@ -10,7 +10,6 @@ using Microsoft.Xna.Framework.Input.Touch;
 using SovietChallengeJavelin1980.Controls;
 using SovietChallengeJavelin1980.Data;
 using SovietChallengeJavelin1980.Managers;
-using SovietChallengeJavelin1980.Sprite;
 using SovietChallengeJavelin1980.States;
 using SovietChallengeJavelin1980.Vector;
 using Android.Views;

@@ -1,14 +1,8 @@
 using System;
-using Android.Graphics.Drawables;
 using Android.Content;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
-using Android.Widget;
-using Android.Util;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Storage;
-using Android.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Input;
 using SovietChallengeJavelin1980;

@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input.Touch;
 
-using SovietChallengeJavelin1980.PlatformInterface;
 using SovietChallengeJavelin1980.Managers;
 
 

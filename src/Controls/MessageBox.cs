@@ -6,7 +6,6 @@ using SovietChallengeJavelin1980.Data;
 using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework.Audio;
-using SovietChallengeJavelin1980.Sprite;
 
 namespace SovietChallengeJavelin1980.Controls
 {

@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using SovietChallengeJavelin1980.Data;
-using SovietChallengeJavelin1980.Sprite;
 
 namespace SovietChallengeJavelin1980.Controls
 {

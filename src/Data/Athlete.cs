@@ -336,9 +336,9 @@ namespace SovietChallengeJavelin1980.Data
                     stbCountWeb[(int)dataManager.city] = -1;
                     stbPosWeb[(int)dataManager.city] = -1;
                 }
-                // Only TYPE.LOCAL can set stadium or world records; computer throws never change
+                // Only TYPE.HUMAN can set stadium or world records; computer throws never change
                 // them.
-                if (result > dataManager.stadiumRecord[(int)dataManager.city].distance && type == TYPE.LOCAL)
+                if (result > dataManager.stadiumRecord[(int)dataManager.city].distance && type == TYPE.HUMAN)
                 {
                     // Clears the online copy of the record so it is fetched again after a local
                     // improvement.
@@ -349,7 +349,7 @@ namespace SovietChallengeJavelin1980.Data
                     dataManager.stadiumRecord[(int)dataManager.city].time = time;
                     dataManager.recordNow = Records.STADIUM_RECORD;
                 }
-                if (result > dataManager.worldRecord.distance && type == TYPE.LOCAL)
+                if (result > dataManager.worldRecord.distance && type == TYPE.HUMAN)
                 {
                     dataManager.wwwWorldRecord = new Result();
                     dataManager.worldRecord.distance = result;

@@ -55,7 +55,7 @@ namespace SovietChallengeJavelin1980.Data
             // InvalidOperationException.
             foreach (Athlete a in original) // Loop through List with foreach.
             {
-                if (a.type != ATHLETE_TYPES.PLAYER)
+                if (a.type != TYPE.HUMAN)
                 {
                     remove.Add(a);
                 }
@@ -285,7 +285,7 @@ namespace SovietChallengeJavelin1980.Data
                 break;
             }
 
-                if (competitors[data.competitionTurn].type == ATHLETE_TYPES.PLAYER)
+                if (competitors[data.competitionTurn].type == TYPE.HUMAN)
             {
                     break;
             }

@@ -1,203 +1,327 @@
+using System;
 using System.Collections.Generic;
-using System.Linq;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+using System.Xml.Linq;
+using System.Xml.Serialization;
+using System.IO;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
-using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
+using System.IO.IsolatedStorage;
+
 using SovietChallengeJavelin1980.States;
 using SovietChallengeJavelin1980.Data;
 
+namespace SovietChallengeJavelin1980.Managers
+{
+    /// <summary>
+    /// Singleton that owns every screen and saves current, next and previous screen by enum name.
+    /// The screen objects themselves are XmlIgnore'd and rebuilt at startup.
+    /// </summary>
+    public class StateManager
+    {
+        public const String FILE_NAME = "STATE_MANAGER";
+        public const String CURRENT_STATE_ENUM = "cse";
+        public const String NEXT_STATE_ENUM = "nse";
+        public const String PREVIOUS_STATE_ENUM = "pse";
 
-namespace SovietChallengeJavelin1980.Managers {
-	/// <summary>
-	/// Owns one instance of every screen, all built once in InitStates. Switching screens reuses
-	/// these objects, so a screen keeps its fields between visits.
-	/// </summary>
-	public class StateManager {
-		public BaseState currentState;
+        protected static StateManager manager;
 
-		/// <summary>
-		/// History used by State.BACK. The last entry is the one read when going back.
-		/// </summary>
-		public List<BaseState> previousStates;
+        [XmlIgnoreAttribute]
+        public ContinueGameMenu continueGameMenu;
 
-		// Forced game states
-		public LogoState logoState;
-		public TitleMenu titleMenu;
-
-		public MainMenu mainMenu;
-        public NewspaperMenu newspaperMenu;
-        /// <summary>
-        /// A second NewspaperMenu instance, separate from newspaperMenu, so the two keep their own
-        /// fields.
-        /// </summary>
-        public NewspaperMenu introMenu;
-		public CreditsMenu creditsMenu;
-		public HighScoreState highScoreState;
-		public TestMenu testMenu;
-        public PauseState pauseState;
-
-		public InfoState infoState;
-		public InstructionState instructionState;
-		public CountrySelectMenu countrySelectMenu;
-		public TrainingState trainingState;
-		public RankingsState rankingsState;
-		public CompetitionState leagueState;
-		public CompetitionState finalState;
+        [XmlIgnoreAttribute]
         public FinalResultsState finalResultsState;
 
-        public BackgroundState backgroundState;
-        
-        public StateManager() {
-		}
+        [XmlIgnoreAttribute]
+        public NewAthleteMenu newAthleteMenu;
 
-		/// <summary>
-		/// Must run before any SetState, Update or Draw, because previousStates and every screen
-		/// are created here. It ends by showing the logo screen.
-		/// </summary>
-		public void InitStates(Game1 game, ContentManager content) {
-			currentState = null;
-			previousStates = new List<BaseState>();
+        [XmlIgnoreAttribute]
+        public NewspaperMenu newspaperMenu;
 
-            logoState = new LogoState(game, content);
-            titleMenu = new TitleMenu(game, content);
-            mainMenu = new MainMenu(game, content);
-            newspaperMenu = new NewspaperMenu(game, content);
-            introMenu = new NewspaperMenu(game, content);
-			highScoreState = new HighScoreState(game, content);
-			creditsMenu = new CreditsMenu(game, content);
-            testMenu = new TestMenu(game, content);
-            pauseState = new PauseState(game, content);
+        [XmlIgnoreAttribute]
+        public PrepareState prepareState;
 
-            backgroundState = new BackgroundState(game, content);
-            
-            infoState = new InfoState(game, content);
-			instructionState = new InstructionState(game, content);
-			countrySelectMenu = new CountrySelectMenu(game, content);
-			trainingState = new TrainingState(game, content);
-			rankingsState = new RankingsState(game, content);
-			leagueState = new CompetitionState(game, content, State.LEAGUE_STATE);
-			finalState = new CompetitionState(game, content, State.FINAL_STATE);
-            finalResultsState = new FinalResultsState(game, content);
+        [XmlIgnoreAttribute]
+        public ResultsState resultsState;
 
-            // currentState is still null here. Null is not a LogoState, so this first call adds a
-            // null entry to the history.
-            SetState(logoState);
-		}
+        [XmlIgnoreAttribute]
+        public RunningState runningState;
 
-		public void SetState(State stateEnum) {
-			// Going back requires a non-empty history, because Last() throws
-			// InvalidOperationException on an empty list.
-			if (stateEnum == State.BACK) {
-				SetState(previousStates.Last());
-				previousStates.RemoveAt(previousStates.Count - 1);
-			} else {
-				BaseState gameState = null;
-				// Any enum value not listed below leaves gameState null, and SetState then fails
-				// on OnShown.
-				switch (stateEnum) {
-					case State.LOGO:
-						gameState = logoState;
-						break;
-					case State.TITLE_MENU:
-						gameState = titleMenu;
-						break;
-					case State.MAIN_MENU:
-						gameState = mainMenu;
-						break;
-                    case State.NEWSPAPER_MENU:
-                        gameState = newspaperMenu;
-                        break;
-                    case State.INTRO_MENU:
-                        gameState = introMenu;
-                        break;
-                    case State.HIGH_SCORE_MENU:
-						gameState = highScoreState;
-						break;
-					case State.CREDITS_MENU:
-						gameState = creditsMenu;
-						break;
-                    case State.TEST_MENU:
-                        gameState = testMenu;
-                        break;
-                    case State.PAUSE_STATE:
-                        gameState = pauseState;
-                        break;
-                    case State.BACKGROUND_STATE:
-                        gameState = backgroundState;
-                        break;
-                    case State.INFO_STATE:
-						gameState = infoState;
-						break;
-					case State.INSTRUCTION_STATE:
-						gameState = instructionState;
-						break;
-					case State.COUNTRY_SELECT_MENU:
-						gameState = countrySelectMenu;
-						break;
-					case State.TRAINING_STATE:
-						gameState = trainingState;
-						break;
-					case State.RANKINGS_STATE:
-						gameState = rankingsState;
-						break;
-					case State.LEAGUE_STATE:
-						gameState = leagueState;
-						break;
-					case State.FINAL_STATE:
-						gameState = finalState;
-						break;
-                    case State.FINAL_RESULTS_STATE:
-                        gameState = finalResultsState;
-                        break;
-                }
-				SetState(gameState);
-			}
-		}
+        [XmlIgnoreAttribute]
+        public StartGameMenu startGameMenu;
 
-		public void SetState(BaseState state) {
-            this.SetState(state, false);
-        }
+        [XmlIgnoreAttribute]
+        public StatisticsMenu statisticsMenu;
+
+        [XmlIgnoreAttribute]
+        public StepsState stepsState;
+
+        [XmlIgnoreAttribute]
+        public TitleMenu titleMenu;
+
+        [XmlIgnoreAttribute]
+        public Splash splash;
+
+        [XmlIgnoreAttribute]
+        public BaseState currentState;
+
+        [XmlIgnoreAttribute]
+        public BaseState nextState;
+
+        [XmlIgnoreAttribute]
+        public BaseState previousState;
+
+        [XmlIgnoreAttribute]
+        public CityMenu cityMenu;
+
+        protected List<BaseState> states = new List<BaseState>();
+
+        protected State currentStateEnum = State.NULL;
+        protected State nextStateEnum = State.NULL;
+        protected State previousStateEnum = State.NULL;
 
         /// <summary>
-        /// fromSave is passed on to OnShown. The logo screen is never put into the history, so BACK
-        /// can never return to it.
+        /// Stays true until Restore gets through reading storage, even when no save file exists.
         /// </summary>
-        public void SetState(BaseState state, bool fromSave) {
-			// Don't add current state if it was just the intro
-			if (!(currentState is LogoState)) {
-				previousStates.Add(currentState);
-			}
-			currentState = state;
-			currentState.OnShown(fromSave);
-		}
+        public bool restoreFailed = true;
 
-		public void Draw(GameTime gameTime, ElviviaSpriteBatch spriteBatch, TouchCollection touches) {
-			currentState.Draw(gameTime, spriteBatch, touches);
-		}
+        protected StateManager(Object notUsed)
+        {
+            // don't use
+        }
 
-		public void Update(GameTime gameTime, TouchCollection touches) {
-			// A screen returns the next screen to switch to, or null to stay where it is.
-			BaseState state = currentState.Update(gameTime, touches);
-			if (state != null) {
-				SetState(state);
-			}
-		}
+        public StateManager()
+        {
+            // ok to use
+        }
 
-		static StateManager instance;
-		/// <summary>
-		/// Created on first use and shared by every screen and by KeyListener.
-		/// </summary>
-		public static StateManager GetInstance() {
-			if (instance == null) {
-				instance = new StateManager();
-			}
-			return instance;
-		}
-	}
+        public static StateManager GetInstance()
+        {
+            if (manager == null)
+            {
+                // Both accessors create the same kind of empty manager. The only difference is
+                // which constructor runs.
+                manager = new StateManager(null);
+            }
+            return manager;
+        }
+
+        public static StateManager GetInstanceNoRestore()
+        {
+            if (manager == null)
+            {
+                manager = new StateManager();
+            }
+            return manager;
+        }
+
+        public void CreateSplashState(Game1 game, Microsoft.Xna.Framework.Content.ContentManager content)
+        {
+            splash = new Splash(game, content);
+            // FindState searches this list, so a screen not added here can never become current,
+            // next or previous.
+            states.Add(splash);
+        }
+
+        public void CreateStates(Game1 game, Microsoft.Xna.Framework.Content.ContentManager content)
+        {
+            // Each screen type is added once. FindState returns the first match, so adding a
+            // duplicate would leave the second copy unreachable.
+            prepareState = new PrepareState(game, content);
+            states.Add(prepareState);
+
+            runningState = new RunningState(game, content);
+            states.Add(runningState);
+
+            stepsState = new StepsState(game, content);
+            states.Add(stepsState);
+
+            resultsState = new ResultsState(game, content);
+            states.Add(resultsState);
+
+            titleMenu = new TitleMenu(game, content);
+            states.Add(titleMenu);
+
+            continueGameMenu = new ContinueGameMenu(game, content);
+            states.Add(continueGameMenu);
+
+            startGameMenu = new StartGameMenu(game, content);
+            states.Add(startGameMenu);
+
+            newAthleteMenu = new NewAthleteMenu(game, content);
+            states.Add(newAthleteMenu);
+
+            statisticsMenu = new StatisticsMenu(game, content);
+            states.Add(statisticsMenu);
+
+            finalResultsState = new FinalResultsState(game, content);
+            states.Add(finalResultsState);
+
+            newspaperMenu = new NewspaperMenu(game, content);
+            states.Add(newspaperMenu);
+
+            cityMenu = new CityMenu(game, content);
+            states.Add(cityMenu);
+        }
+
+        public State CurrentState
+        {
+            // The getter reads the live screen object, not the stored enum. A value set before the
+            // screens exist reads back as NULL.
+            get
+            {
+                if (currentState != null)
+                {
+                    return currentState.GetStateEnum();
+                }
+                return State.NULL;
+            }
+
+            set
+            {
+                // Setting a value with no matching screen stores the enum but leaves the screen
+                // object null.
+                currentStateEnum = value;
+                currentState = FindState(value);
+            }
+        }
+
+        public State NextState
+        {
+            get
+            {
+                if (nextState != null)
+                {
+                    return nextState.GetStateEnum();
+                }
+                return State.NULL;
+            }
+
+            set
+            {
+                nextStateEnum = value;
+                nextState = FindState(value);
+            }
+        }
+
+        public State PreviousState
+        {
+            get
+            {
+                if (previousState != null)
+                {
+                    return previousState.GetStateEnum();
+                }
+                return State.NULL;
+            }
+
+            set
+            {
+                previousStateEnum = value;
+                previousState = FindState(value);
+            }
+        }
+
+        public void ToXml(XElement xmlRoot)
+        {
+            // Enums are written by name, which Restore parses back case-insensitively. Renaming a
+            // State member breaks older saves.
+            xmlRoot.Add(new XElement(CURRENT_STATE_ENUM, CurrentState));
+            xmlRoot.Add(new XElement(NEXT_STATE_ENUM, NextState));
+            xmlRoot.Add(new XElement(PREVIOUS_STATE_ENUM, PreviousState));
+        }
+
+        public void Backup()
+        {
+            // A failed save is swallowed, so callers can't tell that a backup was not written.
+            try
+            {
+                XDocument xDoc = new XDocument(
+                    new XDeclaration("1.0", "utf-8", "yes")
+                );
+
+                XElement xDcRoot = new XElement("root");
+                xDoc.Add(xDcRoot);
+
+                this.ToXml(xDcRoot);
+
+                Storage.Save(xDoc, FILE_NAME);
+            }
+            catch (Exception)
+            {
+
+            }
+        }
+
+        public void Restore()
+        {
+            try
+            {
+                XDocument xDoc = Storage.Load(FILE_NAME);
+                if (xDoc != null)
+                {
+                    // A missing element throws here, and everything set before it stays applied.
+                    // Screens restored this way are ones CreateStates has already built, otherwise
+                    // they resolve to null.
+                    this.CurrentState = (State)System.Enum.Parse(typeof(State), xDoc.Root.Element(CURRENT_STATE_ENUM).Value, true);
+                    this.NextState = (State)System.Enum.Parse(typeof(State), xDoc.Root.Element(NEXT_STATE_ENUM).Value, true);
+                    this.PreviousState = (State)System.Enum.Parse(typeof(State), xDoc.Root.Element(PREVIOUS_STATE_ENUM).Value, true);
+                }
+                // Also reached when no save exists, so a missing file counts as success.
+                restoreFailed = false;
+            }
+            catch (Exception e)
+            {
+                Game1.debugInfo.Add(e.Message.ToString());
+            }
+        }
+
+        public String RestoreToString()
+        {
+            try
+            {
+                IsolatedStorageFile storageFile = IsolatedStorageFile.GetUserStoreForApplication();
+                IsolatedStorageFileStream storageStream = storageFile.OpenFile(FILE_NAME, System.IO.FileMode.Open);
+
+                StreamReader reader = new StreamReader(storageStream);
+                String content = reader.ReadToEnd();
+                reader.Close();
+
+                storageStream.Close();
+                storageStream.Dispose();
+
+                return content;
+
+            }
+            catch (IsolatedStorageException)
+            {
+                // nothing to restore yet.
+            }
+            catch (InvalidOperationException)
+            {
+                // nothing to restore yet.
+            }
+
+            // Returns an empty string when there is no save file yet. Other exceptions propagate.
+            return "";
+        }
+
+        public BaseState FindState(State stateEnum)
+        {
+            foreach (BaseState state in states)
+            {
+                if (state.GetStateEnum() == stateEnum)
+                {
+                    return state;
+                }
+            }
+            return null;
+        }
+    }
 }

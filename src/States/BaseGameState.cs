@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Input.Touch;
 using SovietChallengeJavelin1980.Controls;
 using SovietChallengeJavelin1980.Managers;
 
-using Android.Util;
 
 namespace SovietChallengeJavelin1980.States
 {

@@ -8,7 +8,6 @@ using SovietChallengeJavelin1980.Controls;
 using SovietChallengeJavelin1980.Vector;
 using SovietChallengeJavelin1980.Managers;
 
-using Android.Util;
 
 namespace SovietChallengeJavelin1980.States
 {

@@ -171,7 +171,7 @@ namespace SovietChallengeJavelin1980.States {
 				spriteBatch.Draw(spriteManager.finalResultsRow, rowOffset + layoutOffset, null, Color.White, 0f, new Vector2(spriteManager.GetSize(spriteManager.finalResultsRow).X / 2, 0f), new Vector2(scale, 1f), SpriteEffects.None, 0f);
 				// Non-human athletes are drawn in half-transparent black.
 				Color color = Color.Black * 0.5f;
-				if (athlete.type == PlayerType.Human) {
+				if (athlete.type == TYPE.HUMAN) {
 					color = Color.Black;
 				}
 				spriteBatch.DrawString(spriteManager.scoreFontSmall, pos, rowOffset + posOffset + strRowOffset, color, 0f, Vector2.Zero, new Vector2(scale, 1f), SpriteEffects.None, 0f);

@@ -11,7 +11,6 @@ using Android.Views;
 using Android.Content;
 using Android.Views.InputMethods;
 using SovietChallengeJavelin1980.Data;
-using Microsoft.Xna.Framework.Input;
 
 namespace SovietChallengeJavelin1980.States
 {

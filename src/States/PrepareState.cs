@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Input.Touch;
 
 using SovietChallengeJavelin1980.Managers;
 using SovietChallengeJavelin1980.Vector;
-using SovietChallengeJavelin1980.Staging;
 using SovietChallengeJavelin1980.Data;
 
 
@@ -150,7 +149,7 @@ namespace SovietChallengeJavelin1980.States
 			foreach( TouchLocation location in touches ) {
         // Only releases count, and only while not paused, so one tap does exactly one step: the
         // first release hides the scoreboard, the next one starts the run.
-        if( timeManager.GetPauseState() == TimeManager.PAUSE_STATE.PLAYING && location.State == TouchLocationState.Released ) {
+        if( timeManager.GetPauseState() == PauseStates.Running && location.State == TouchLocationState.Released ) {
 			    if( DisplayScoreboard() == true ) {
             displayScoreboard = false;
 						// Stored so DrawInstructions can wait four seconds after hiding before
@@ -294,7 +293,7 @@ namespace SovietChallengeJavelin1980.States
 				Color	nameColor = Color.Black * 0.5f;
 				Color	rowColor  = Color.LightGray;
 
-				if (result.type == ATHLETE_TYPE.HUMAN) nameColor = Color.Black;
+				if (result.type == TYPE.HUMAN) nameColor = Color.Black;
 
 				// The current competitor's row is drawn as a plain white bar across the full
 				// 480-pixel width so it stands out from the grey rows.
@@ -482,7 +481,7 @@ namespace SovietChallengeJavelin1980.States
 
       // Only human athletes are counted, so the local rank is among players on this device.
       foreach (Athlete currAthlete in dataManager.athletes.athletes)
-        if (currAthlete.type == ATHLETE_TYPE.HUMAN)
+        if (currAthlete.type == TYPE.HUMAN)
           numHumans++;
 
       string topStat = "";
@@ -500,7 +499,7 @@ namespace SovietChallengeJavelin1980.States
             topStat = "PERSONAL BEST: " + pBest;
 
             foreach (Athlete currAthlete in dataManager.athletes.athletes)
-              if (currAthlete.type == ATHLETE_TYPE.HUMAN &&
+              if (currAthlete.type == TYPE.HUMAN &&
                   currAthlete != user &&
                   currAthlete.personalBest.distance > user.personalBest.distance)
               {
@@ -525,7 +524,7 @@ namespace SovietChallengeJavelin1980.States
             topStat = "SEASON'S BEST: " + text;
 
             foreach (Athlete currAthlete in dataManager.athletes.athletes)
-              if (currAthlete.type == ATHLETE_TYPE.HUMAN && currAthlete != user && currAthlete.GetSeasonsBest().distance > sBest)
+              if (currAthlete.type == TYPE.HUMAN && currAthlete != user && currAthlete.GetSeasonsBest().distance > sBest)
                 place++;
 
             if (user.sbPosWeb > -1)
@@ -537,7 +536,7 @@ namespace SovietChallengeJavelin1980.States
             topStat = "COMPETITIONS: " + user.competitions;
 
             foreach (Athlete currAthlete in dataManager.athletes.athletes)
-              if (currAthlete.type == ATHLETE_TYPE.HUMAN && currAthlete != user && currAthlete.competitions > user.competitions)
+              if (currAthlete.type == TYPE.HUMAN && currAthlete != user && currAthlete.competitions > user.competitions)
                 place++;
 
             if (user.competitionsPosWeb > -1)
@@ -549,7 +548,7 @@ namespace SovietChallengeJavelin1980.States
             topStat = "FIRST PLACES: " + user.firstPlaces;
 
             foreach (Athlete currAthlete in dataManager.athletes.athletes)
-              if (currAthlete.type == ATHLETE_TYPE.HUMAN &&
+              if (currAthlete.type == TYPE.HUMAN &&
                   currAthlete != user &&
                   currAthlete.firstPlaces > user.firstPlaces)
               {
@@ -565,7 +564,7 @@ namespace SovietChallengeJavelin1980.States
             topStat = "SECOND PLACES: " + user.secondPlaces;
 
             foreach (Athlete currAthlete in dataManager.athletes.athletes)
-              if (currAthlete.type == ATHLETE_TYPE.HUMAN &&
+              if (currAthlete.type == TYPE.HUMAN &&
                   currAthlete != user &&
                   currAthlete.secondPlaces > user.secondPlaces)
               {
@@ -581,7 +580,7 @@ namespace SovietChallengeJavelin1980.States
             topStat = "THIRD PLACES: " + user.thirdPlaces;
 
             foreach (Athlete currAthlete in dataManager.athletes.athletes)
-              if (currAthlete.type == ATHLETE_TYPE.HUMAN &&
+              if (currAthlete.type == TYPE.HUMAN &&
                   currAthlete != user &&
                   currAthlete.thirdPlaces > user.thirdPlaces)
               {

@@ -139,7 +139,7 @@ namespace SovietChallengeJavelin1980.States
             foreach(TouchLocation touch in touches)
             {
                 //Go to next round state
-                if (timeManager.GetPauseState() == PauseState.NONE && touch.State == TouchLocationState.Released)
+                if (timeManager.GetPauseState() == PauseStates.Running && touch.State == TouchLocationState.Released)
                 {
                     //Move the results from cache if not
                     athleteList.GetCurrentCompetitor().MoveResultsFromCache();

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using System;
 using SovietChallengeJavelin1980.Managers;
-using SovietChallengeJavelin1980.Screens;
 using SovietChallengeJavelin1980.Data;
 using SovietChallengeJavelin1980.States;
 using SovietChallengeJavelin1980;
@@ -101,7 +100,7 @@ namespace SovietChallengeJavelin1980.States
             
             foreach (TouchLocation a in touches)
             {
-                if (time.GetPauseState() == PAUSE_STATES.PLAYING)
+                if (time.GetPauseState() == PauseStates.Running)
                 {
                     if (a.State == TouchLocationState.Pressed || noTap)
                     {

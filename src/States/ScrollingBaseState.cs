@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using SovietChallengeJavelin1980.Controls;
-using Microsoft.Xna.Framework.Storage;
 
 namespace SovietChallengeJavelin1980.States
 {

@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 
 using SovietChallengeJavelin1980.Data;
-using SovietChallengeJavelin1980.Events;
 using SovietChallengeJavelin1980.Managers;
 using SovietChallengeJavelin1980.Controls;
 
@@ -159,7 +158,7 @@ namespace SovietChallengeJavelin1980.States
                 if ((dataManager.javelin.GetFlightOvertime((float)timeMgr.GetTime().TotalGameTime.TotalMilliseconds) > 0) && (TrialManager.GetInstance().IsTrial()) && ((distance - 5500) / 160 > 85))
                 {
                     trialButtons = true;
-                    if (timeMgr.GetPauseState() != TimeManager.PauseState.NOT_PAUSED)
+                    if (timeMgr.GetPauseState() != PauseStates.Running)
                     {
                         return null;
                     }
@@ -203,7 +202,7 @@ namespace SovietChallengeJavelin1980.States
                 }
             }
 
-            if (timeMgr.GetPauseState() == TimeManager.PauseState.NOT_PAUSED)
+            if (timeMgr.GetPauseState() == PauseStates.Running)
             {
                 if (!dataManager.blockingThrow)
                 {

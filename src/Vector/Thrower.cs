@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using SovietChallengeJavelin1980.Managers;
 using SovietChallengeJavelin1980.Data;
-using C2D;
 
 namespace SovietChallengeJavelin1980.Vector
 {

@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using SovietChallengeJavelin1980.Controls;
-using Android.Widget;
 
 
 namespace SovietChallengeJavelin1980.Vector
