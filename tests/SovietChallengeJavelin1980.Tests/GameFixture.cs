@@ -1,0 +1,36 @@
+using System;
+using System.IO.IsolatedStorage;
+using SovietChallengeJavelin1980.Managers;
+using Xunit;
+
+namespace SovietChallengeJavelin1980.Tests
+{
+    /// <summary>
+    /// One Game1 for the whole run (MonoGame allows one Game a process), started as Activity1 starts
+    /// it, and its frames pumped until the splash has loaded everything.
+    /// </summary>
+    public sealed class GameFixture : IDisposable
+    {
+        public Game1 Game { get; }
+
+        public GameFixture()
+        {
+            using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
+                foreach (string name in store.GetFileNames())
+                    store.DeleteFile(name);
+
+            Game1.Activity = new Activity1();
+            Game = new Game1();
+            for (int i = 0; i < 1000 && StateManager.GetInstance().currentState == null; i++)
+                Game.RunOneFrame();
+        }
+
+        public void Dispose()
+        {
+            Game.Dispose();
+        }
+    }
+
+    [CollectionDefinition("Game")]
+    public class GameCollection : ICollectionFixture<GameFixture> { }
+}
