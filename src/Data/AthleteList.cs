@@ -78,8 +78,6 @@ namespace SovietChallengeJavelin1980.Data
         public List<Athlete> athletes = new List<Athlete>();
         protected Athlete currentCompetitor;
 
-        private int round = 0;
-
         /// <summary>
         /// Athletes must load first, since both competitor lists store only ids that Get resolves
         /// against athletes. An id with no matching athlete adds null, and an "at" without an id
@@ -246,7 +244,7 @@ namespace SovietChallengeJavelin1980.Data
         }
         public int GetCurrentRound()
         {
-            return round;
+            return DataManager.GetInstance().competitionRound;
         }
 
         /// <summary>

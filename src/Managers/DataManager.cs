@@ -87,6 +87,7 @@ namespace SovietChallengeJavelin1980.Managers
 		protected const string COMPETITION_TURN = "cotu";
 		protected const string COMPETITION_ROUND = "coro";
 		protected const string CITY = "city";
+		protected const string START_GAME_SELECTED_PLAYERS = "stgasepl";
 
 		/// <summary>
 		/// Ascending targets that AdjustPreviousX snaps previousX toward.
@@ -330,6 +331,13 @@ namespace SovietChallengeJavelin1980.Managers
 					xmlRoot.Add(new XElement(NEXT_POSTURE, this.nextPosture.name));
 				}
 
+				XElement selectedPlayersPart = new XElement(START_GAME_SELECTED_PLAYERS);
+				xmlRoot.Add(selectedPlayersPart);
+				foreach (Guid guid in this.startGameSelectedPlayers)
+				{
+					selectedPlayersPart.Add(new XElement("id", guid));
+				}
+
 				// Athletes go into the same root, and Restore reads them from xmlDocument.Root.
 				this.athletes.ToXml(xmlRoot, invariantCulture);
 			}
@@ -518,6 +526,12 @@ namespace SovietChallengeJavelin1980.Managers
 						{
 							this.nextPosture = item;
 						}
+					}
+
+					// A file without the list leaves the current selection.
+					if (xmlDocument.Root.Element(START_GAME_SELECTED_PLAYERS) != null)
+					{
+						this.startGameSelectedPlayers = xmlDocument.Root.Element(START_GAME_SELECTED_PLAYERS).Elements("id").Select(id => (Guid)id).ToList();
 					}
 
 					this.athletes.FromXml(xmlDocument.Root);

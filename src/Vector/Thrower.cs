@@ -664,7 +664,7 @@ namespace SovietChallengeJavelin1980.Vector
             waitingResult1.Add(new PartPosture(shoeLeft, 10));
             waitingResult1.Add(new PartPosture(shoeRight, -20));
 
-            dataManager.postures.Add(waiting1);
+            dataManager.postures.Add(waitingResult1);
 
             #endregion
 
@@ -690,7 +690,7 @@ namespace SovietChallengeJavelin1980.Vector
             waitingResult2.Add(new PartPosture(shoeLeft, 10));
             waitingResult2.Add(new PartPosture(shoeRight, -20));
 
-            dataManager.postures.Add(waiting2);
+            dataManager.postures.Add(waitingResult2);
 
             #endregion
 
