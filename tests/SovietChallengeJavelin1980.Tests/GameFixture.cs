@@ -1,5 +1,6 @@
 using System;
 using System.IO.IsolatedStorage;
+using Microsoft.Xna.Framework;
 using SovietChallengeJavelin1980.Managers;
 using Xunit;
 
@@ -21,6 +22,8 @@ namespace SovietChallengeJavelin1980.Tests
 
             Game1.Activity = new Activity1();
             Game = new Game1();
+            // As the stand-in's Run does: the phone's full screen is a 480x800 window here.
+            ((GraphicsDeviceManager)Game.Services.GetService(typeof(IGraphicsDeviceManager))).IsFullScreen = false;
             for (int i = 0; i < 1000 && StateManager.GetInstance().currentState == null; i++)
                 Game.RunOneFrame();
         }
