@@ -21,7 +21,7 @@ namespace Android.App
 
 	public class Activity : Context
 	{
-		public View ContentView { get; private set; }
+		View contentView;
 
 		protected virtual void OnCreate(Bundle savedInstanceState) { }
 		protected virtual void OnResume() { }
@@ -31,7 +31,7 @@ namespace Android.App
 
 		public void SetContentView(View view)
 		{
-			ContentView = view;
+			contentView = view;
 		}
 
 		/// <summary>There is no store or browser here: the intent is written on the console.</summary>

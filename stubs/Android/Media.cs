@@ -19,13 +19,12 @@ namespace Android.Media
 
 		public bool Looping { get; set; }
 		public bool IsPlaying { get; private set; }
-		public float LeftVolume { get; private set; }
-		public float RightVolume { get; private set; }
+		float leftVolume, rightVolume;
 
 		public void SetVolume(float leftVolume, float rightVolume)
 		{
-			LeftVolume = leftVolume;
-			RightVolume = rightVolume;
+			this.leftVolume = leftVolume;
+			this.rightVolume = rightVolume;
 		}
 
 		public void Start()

@@ -34,7 +34,6 @@ namespace Microsoft.Xna.Framework
 		{
 			return false;
 		}
-
 	}
 
 	public class AndroidGameActivity : Android.App.Activity { }
