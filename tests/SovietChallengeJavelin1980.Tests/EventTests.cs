@@ -41,6 +41,7 @@ namespace SovietChallengeJavelin1980.Tests
                 if (round < 2)
                 {
                     Assert.Same(Sm.prepareState, Sm.currentState);
+                    Assert.Equal(round + 1, Dm.athletes.GetCurrentRound());
                     Assert.Equal(computerThrows + 11, Dm.athletes.competitors.Sum(a => a.GetResultCount()) - Ann.GetResultCount());
                 }
             }

@@ -63,6 +63,21 @@ namespace SovietChallengeJavelin1980.Tests
         }
 
         [Fact]
+        public void ASaveThatCannotBeReadFallsBackToAFreshTitle()
+        {
+            Reset(game, "Ann");
+            StartEvent(game, "Ann");
+            game.Backup();
+            Storage.Save(new XDocument(new XElement("root")), "DATA_MANAGER");
+
+            Restart();
+
+            Assert.True(Dm.restoreFailed);
+            Assert.Same(Sm.titleMenu, Sm.currentState);
+            Assert.Equal(PauseStates.Running, TimeManager.GetInstance().GetPauseState());
+        }
+
+        [Fact]
         public void TickedAthletesComeBackAfterARestart()
         {
             Reset(game, "Ann", "Bob", "Cid");
@@ -121,14 +136,6 @@ namespace SovietChallengeJavelin1980.Tests
 
             Assert.Equal(document.ToString(), Storage.Load("STORAGE_TEST").ToString());
             Assert.Null(Storage.Load("NO_SUCH_FILE"));
-        }
-
-        [Fact]
-        public void TheScoreboardsCurrentRoundFollowsTheCompetitionRound()
-        {
-            Dm.competitionRound = 4;
-            Assert.Equal(4, Dm.athletes.GetCurrentRound());
-            Dm.competitionRound = 0;
         }
     }
 }
