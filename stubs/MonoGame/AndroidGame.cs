@@ -58,8 +58,8 @@ namespace Microsoft.Xna.Framework
 		[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
 		delegate int SdlEventFilter(IntPtr userData, IntPtr sdlEvent);
 
-		[DllImport("libSDL2-2.0.so.0", CallingConvention = CallingConvention.Cdecl)]
-		static extern void SDL_AddEventWatch(SdlEventFilter filter, IntPtr userData);
+		[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+		delegate void SdlAddEventWatch(SdlEventFilter filter, IntPtr userData);
 
 		readonly SdlEventFilter eventWatch;
 		bool secondFinger;
@@ -77,8 +77,10 @@ namespace Microsoft.Xna.Framework
 				Dispatch(new KeyEvent(KeyEventActions.Down, Keycode.Unknown, e.Character));
 				Dispatch(new KeyEvent(KeyEventActions.Up, Keycode.Unknown, e.Character));
 			};
+			// The SDL library MonoGame loaded, whichever file that was.
+			IntPtr sdl = (IntPtr)typeof(GameWindow).Assembly.GetType("Sdl").GetField("NativeLibrary").GetValue(null);
 			eventWatch = OnSdlEvent;
-			SDL_AddEventWatch(eventWatch, IntPtr.Zero);
+			Marshal.GetDelegateForFunctionPointer<SdlAddEventWatch>(NativeLibrary.GetExport(sdl, "SDL_AddEventWatch"))(eventWatch, IntPtr.Zero);
 		}
 
 		public object WindowToken => window.Handle;
