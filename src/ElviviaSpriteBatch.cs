@@ -27,7 +27,7 @@ namespace SovietChallengeJavelin1980
 
 		public void Draw(Texture2D texture, Vector2 position, Color color)
 		{
-			batch.Draw(texture, position * SpriteManager.GFX_MUL, null, color, 0f, Vector2.Zero, SpriteManager.GFX_MUL, SpriteEffects.None, 0f);
+			Draw(texture, position, null, color, 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
 		}
 
 		public void Draw(Texture2D texture, Rectangle destinationRectangle, Color color)
@@ -47,7 +47,7 @@ namespace SovietChallengeJavelin1980
 
 		public void DrawString(SpriteFont font, string text, Vector2 position, Color color)
 		{
-			batch.DrawString(font, text, position * SpriteManager.GFX_MUL, color, 0f, Vector2.Zero, SpriteManager.GFX_MUL, SpriteEffects.None, 0f);
+			DrawString(font, text, position, color, 0f, Vector2.Zero, Vector2.One, SpriteEffects.None, 0f);
 		}
 
 		public void DrawString(SpriteFont font, string text, Vector2 position, Color color, float rotation, Vector2 origin, Vector2 scale, SpriteEffects effects, float layerDepth)

@@ -14,7 +14,7 @@ namespace SovietChallengeJavelin1980.Tests
 {
     /// <summary>
     /// Drives the running game as its loop does: frames through Game1's own Update and Draw with
-    /// 1/30 s slices, touches through the current state's Update with its result put in nextState,
+    /// 1/30 s slices, touches through MonoGame's touch panel as the window stand-in feeds them,
     /// keys through the window's Android key dispatch.
     /// </summary>
     public static class Play
@@ -140,14 +140,6 @@ namespace SovietChallengeJavelin1980.Tests
             FramesUntil(game, () => Sm.currentState != Sm.stepsState || Dm.javelinFlying && Dm.javelin.GetFlightOvertime((float)TimeManager.GetInstance().GetTime().TotalGameTime.TotalMilliseconds) > 2500);
         }
 
-        public static Athlete NewAthlete(string name, TEAM team = TEAM.FIN)
-        {
-            Athlete athlete = new Athlete();
-            athlete.Name = name;
-            athlete.team = team;
-            return athlete;
-        }
-
         /// <summary>A fresh field of human athletes, the title current and no message box up.</summary>
         public static void Reset(Game1 game, params string[] names)
         {
@@ -156,7 +148,7 @@ namespace SovietChallengeJavelin1980.Tests
             Dm.athletes.athletes.Clear();
             Dm.startGameSelectedPlayers.Clear();
             foreach (string name in names)
-                Dm.athletes.athletes.Add(NewAthlete(name));
+                Dm.athletes.athletes.Add(new Athlete { Name = name, team = TEAM.FIN });
             TimeManager.GetInstance().SetPause(PauseStates.Running);
         }
     }
