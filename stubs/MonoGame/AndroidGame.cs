@@ -6,7 +6,9 @@ extern alias MG;
 using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using Android.Content;
 using Android.Views;
+using Android.Views.InputMethods;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 
@@ -41,8 +43,8 @@ namespace Microsoft.Xna.Framework
 	/// <summary>
 	/// The game's window as an Android view. Desktop keys become Android key events (Escape is
 	/// Back, Enter is Enter, Backspace is Del, a typed character is its UnicodeChar), each a Down
-	/// then an Up, dispatched as Android does: first Game.OnKeyPreIme, then the key listener. The
-	/// mouse is the finger; a right-click puts a second finger down, the next one lifts it.
+	/// then an Up, dispatched as Android does (see Dispatch). The mouse is the finger; a
+	/// right-click puts a second finger down, the next one lifts it.
 	/// </summary>
 	public class AndroidGameWindow : View
 	{
@@ -98,10 +100,21 @@ namespace Microsoft.Xna.Framework
 				Dispatch(new KeyEvent(action, code));
 		}
 
+		/// <summary>
+		/// Back is a hardware key: first Game.OnKeyPreIme, and only if that returns false the key
+		/// listener; while the on-screen keyboard is shown, the input method takes its key-down.
+		/// Letters, Enter and Del come from the on-screen keyboard, after the input method: straight
+		/// to the key listener.
+		/// </summary>
 		public void Dispatch(KeyEvent e)
 		{
-			if (!game.OnKeyPreIme(e.KeyCode, e))
-				keyListener?.OnKey(this, e.KeyCode, e);
+			if (e.KeyCode == Keycode.Back)
+			{
+				var imm = (InputMethodManager)Game.Activity.GetSystemService(Context.InputMethodService);
+				if (e.Action == KeyEventActions.Down && imm.IsAcceptingText || game.OnKeyPreIme(e.KeyCode, e))
+					return;
+			}
+			keyListener?.OnKey(this, e.KeyCode, e);
 		}
 
 		/// <summary>

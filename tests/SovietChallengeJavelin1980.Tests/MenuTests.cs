@@ -108,7 +108,7 @@ namespace SovietChallengeJavelin1980.Tests
             Assert.Equal(new[] { "Ann" }, Dm.athletes.athletes.Select(a => a.Name));
         }
 
-        static NameButton NameField() => Field<NameButton>(Sm.newAthleteMenu, "enterNameButton");
+        static NameButtonWithCursor NameField() => Field<NameButtonWithCursor>(Sm.newAthleteMenu, "enterNameButton");
 
         [Fact]
         public void NewAthleteIsTypedPickedAndSavedFirst()
@@ -122,8 +122,10 @@ namespace SovietChallengeJavelin1980.Tests
             foreach (char c in "Annx")
                 Key(game, Keycode.Unknown, c);
             Key(game, Keycode.Del);
+            Assert.True(NameField().editorMode);
             Key(game, Keycode.Enter);
             Assert.Equal("Ann", NameField().Text);
+            Assert.False(NameField().editorMode);
 
             Tap(game, 240, 280);
             Assert.Equal(NewAthleteMenu.MenuMode.FACE, Sm.newAthleteMenu.menuMode);
@@ -137,6 +139,15 @@ namespace SovietChallengeJavelin1980.Tests
             Assert.Same(Sm.startGameMenu, Sm.currentState);
             Athlete first = Dm.athletes.athletes[0];
             Assert.Equal(("Ann", 5, TEAM.CCCP), (first.Name, first.head, first.team));
+
+            // Back with the keyboard up only closes it; the next Back leaves the screen.
+            Tap(game, 240, 144);
+            Tap(game, 240, 110);
+            Back(game);
+            Assert.Same(Sm.newAthleteMenu, Sm.currentState);
+            Assert.False(NameField().editorMode);
+            Back(game);
+            Assert.Same(Sm.startGameMenu, Sm.currentState);
         }
 
         [Theory]
