@@ -14,8 +14,8 @@ namespace SovietChallengeJavelin1980.Tests
 {
     /// <summary>
     /// Drives the running game as its loop does: frames through Game1's own Update and Draw with
-    /// 1/30 s slices, touches through MonoGame's touch panel as the window stand-in feeds them,
-    /// keys through the window's Android key dispatch.
+    /// 1/30 s slices, each then shown, touches through MonoGame's touch panel as the window
+    /// stand-in feeds them, keys through the window's Android key dispatch.
     /// </summary>
     public static class Play
     {
@@ -34,6 +34,7 @@ namespace SovietChallengeJavelin1980.Tests
                 GameTime gameTime = new GameTime(total, TimeSpan.FromTicks(333333));
                 update.Invoke(game, new object[] { gameTime });
                 draw.Invoke(game, new object[] { gameTime });
+                game.GraphicsDevice.Present();
             }
         }
 
@@ -124,8 +125,10 @@ namespace SovietChallengeJavelin1980.Tests
             Tap(game, 240, 400);
             Tap(game, 240, 400);
             FramesUntil(game, () => Sm.currentState == Sm.stepsState || Dm.tapState == TAP_STATES.ENABLED);
-            while (Sm.currentState == Sm.runningState)
+            for (int i = 0; Sm.currentState == Sm.runningState; i++)
             {
+                if (i == 3000)
+                    throw new TimeoutException("the run did not end in 3000 frames");
                 if (Dm.tapState == TAP_STATES.ENABLED)
                     Tap(game, 240, 400);
                 else
