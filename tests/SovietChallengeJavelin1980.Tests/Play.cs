@@ -38,14 +38,14 @@ namespace SovietChallengeJavelin1980.Tests
             }
         }
 
-        /// <summary>Frames until the condition holds; fails after the limit.</summary>
-        public static void FramesUntil(Game1 game, Func<bool> condition, int limit = 3000)
+        /// <summary>Steps (a frame, unless given) until the condition holds; fails after the limit.</summary>
+        public static void FramesUntil(Game1 game, Func<bool> condition, int limit = 3000, Action<Game1> step = null)
         {
             for (int i = 0; !condition(); i++)
             {
                 if (i == limit)
-                    throw new TimeoutException("condition not reached in " + limit + " frames");
-                Frames(game);
+                    throw new TimeoutException("condition not reached in " + limit + " steps");
+                (step ?? (g => Frames(g)))(game);
             }
         }
 
@@ -125,15 +125,13 @@ namespace SovietChallengeJavelin1980.Tests
             Tap(game, 240, 400);
             Tap(game, 240, 400);
             FramesUntil(game, () => Sm.currentState == Sm.stepsState || Dm.tapState == TAP_STATES.ENABLED);
-            for (int i = 0; Sm.currentState == Sm.runningState; i++)
+            FramesUntil(game, () => Sm.currentState != Sm.runningState, step: g =>
             {
-                if (i == 3000)
-                    throw new TimeoutException("the run did not end in 3000 frames");
                 if (Dm.tapState == TAP_STATES.ENABLED)
-                    Tap(game, 240, 400);
+                    Tap(g, 240, 400);
                 else
-                    Frames(game);
-            }
+                    Frames(g);
+            });
             FramesUntil(game, () => Dm.tapNowVisible && Dm.previousPosture == Dm.thrower.aboutToThrow);
             Finger(200, 500, TouchLocationState.Pressed, 1);
             Finger(200 + dx, 500 + dy, TouchLocationState.Pressed, 2);
