@@ -226,7 +226,7 @@ namespace SovietChallengeJavelin1980
         /// </summary>
         public void PlayMusic(int resourceId, float level, bool repeat = false)
         {
-            if (player != null && player.IsPlaying == true && Resource.Raw.menu == playId)
+            if (player != null && player.IsPlaying == true && Resource.Raw.menu == playId && resourceId == playId)
             {
                 return;
             }

@@ -231,8 +231,8 @@ namespace SovietChallengeJavelin1980.Data
 
         /// <summary>
         /// Compares best throws pairwise down both sorted lists; a longer throw sorts first, for
-        /// example 80 vs 75 gives -1 for the 80. A tie across the shorter length returns -1 either
-        /// way, so this never reports equality.
+        /// example 80 vs 75 gives -1 for the 80. A tie across the shorter length puts the athlete
+        /// with more throws first, and equal lists compare as 0.
         /// </summary>
         public int CompareTo(object otherObject)
         {
@@ -242,7 +242,7 @@ namespace SovietChallengeJavelin1980.Data
                 if (other.sortedResults[i] < sortedResults[i]) return -1;
                 if (other.sortedResults[i] > sortedResults[i]) return 1;
             }
-            return -1;
+            return other.sortedResults.Count.CompareTo(sortedResults.Count);
         }
 
         public Guid Guid { get { return guid; } set { guid = value; } }

@@ -61,6 +61,18 @@ namespace SovietChallengeJavelin1980.Tests
         }
 
         [Fact]
+        public void AthletesRankByTheirThrowsInTurnAndEqualThrowsRankEqual()
+        {
+            Athlete Of(params float[] throws) => new Athlete { sortedResults = throws.ToList() };
+            Athlete first = Of(80, 70), same = Of(80, 70), fewer = Of(80), none = Of();
+
+            Assert.Equal(-1, Of(80, 75).CompareTo(first));
+            Assert.Equal((0, 0), (first.CompareTo(first), first.CompareTo(same)));
+            Assert.Equal((-1, 1), (first.CompareTo(fewer), fewer.CompareTo(first)));
+            Assert.Equal((1, -1), (none.CompareTo(fewer), fewer.CompareTo(none)));
+        }
+
+        [Fact]
         public void AThrowPastTheTrialDistanceShowsTheTrialScreen()
         {
             Reset(game, "Ann");

@@ -26,9 +26,16 @@ namespace SovietChallengeJavelin1980.Tests
             Assert.Equal(8, spm.buttonShadows.Count);
             Assert.NotNull(spm.scoreFontSmall);
 
-            var player = (Android.Media.MediaPlayer)typeof(SoundManager)
-                .GetField("player", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SoundManager.GetInstance());
-            Assert.True(player.IsPlaying);
+            SoundManager sound = SoundManager.GetInstance();
+            FieldInfo player = typeof(SoundManager).GetField("player", BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo playId = typeof(SoundManager).GetField("playId", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.True(((Android.Media.MediaPlayer)player.GetValue(sound)).IsPlaying);
+
+            // An anthem asked for while the title's track plays takes its place.
+            sound.PlayMusic(Resource.Raw.fin_anthem_fast, 0.45f);
+            Assert.Equal(Resource.Raw.fin_anthem_fast, playId.GetValue(sound));
+            sound.PlayTitleMusic(0.45f);
+            Assert.Equal(Resource.Raw.menu, playId.GetValue(sound));
         }
     }
 }
