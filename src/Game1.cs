@@ -290,9 +290,9 @@ namespace SovietChallengeJavelin1980
 			SpriteManager spm = SpriteManager.GetInstance ();
 			int leftOffset = spm.GetLeftOffset ();
 
-			// Fills from the scoreboard top down past the 800-unit logical height so no gap shows
-			// beneath the board image.
-			spriteBatch.Draw (spm.pixel, new Rectangle (0, (int)dm.scoreBoardY, SpriteManager.GFX_WIDTH, (int)(800 + 1 - dm.scoreBoardY)), new Color (228, 228, 228));
+			// Fills from the scoreboard top down past the logical height so no gap shows beneath the
+			// board image.
+			spriteBatch.Draw (spm.pixel, new Rectangle (0, (int)dm.scoreBoardY, SpriteManager.GFX_WIDTH, (int)(SpriteManager.GFX_HEIGHT + 1 - dm.scoreBoardY)), new Color (228, 228, 228));
 			spriteBatch.Draw (spm.scoreboard, new Vector2 (leftOffset, dm.scoreBoardY), Color.White);
 			Texture2D flag = null;
 			flag = athletes.GetCurrentCompetitor ().GetFlag ();
@@ -326,8 +326,8 @@ namespace SovietChallengeJavelin1980
 				spriteBatch.DrawString (spm.scoreFontSmall, resText, new Vector2 (leftOffset + i * 80 + 40 - spm.scoreFontSmall.MeasureString (resText).X / 2, dm.scoreBoardY + 135), col);
 			}
 
-			spriteBatch.Draw (spm.shadowLeft, new Rectangle (leftOffset - 10, (int)dm.scoreBoardY, 10, (int)(801 - dm.scoreBoardY)), Color.Black * 0.2f);
-			spriteBatch.Draw (spm.shadowRight, new Rectangle (leftOffset + 480, (int)dm.scoreBoardY, 10, (int)(801 - dm.scoreBoardY)), Color.Black * 0.2f);
+			spriteBatch.Draw (spm.shadowLeft, new Rectangle (leftOffset - 10, (int)dm.scoreBoardY, 10, (int)(SpriteManager.GFX_HEIGHT + 1 - dm.scoreBoardY)), Color.Black * 0.2f);
+			spriteBatch.Draw (spm.shadowRight, new Rectangle (leftOffset + 480, (int)dm.scoreBoardY, 10, (int)(SpriteManager.GFX_HEIGHT + 1 - dm.scoreBoardY)), Color.Black * 0.2f);
 
 		}
 

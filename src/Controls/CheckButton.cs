@@ -69,16 +69,16 @@ namespace SovietChallengeJavelin1980.Controls
             // becomes 110x50 at position minus (5,5).
             if( selected )
             {
-                spriteBatch.Draw( image, new Rectangle( (int)position.X - 5, (int)position.Y - 5, (int)size.X + 10, (int)size.Y + 10 ), Color.White  );
+                spriteBatch.Draw( image, new Rectangle( (int)(position.X + offset.X) - 5, (int)(position.Y + offset.Y) - 5, (int)size.X + 10, (int)size.Y + 10 ), Color.White  );
             }
             else if( down || selected )
             {
-                spriteBatch.Draw( image, position, Color.White );
+                spriteBatch.Draw( image, position + offset, Color.White );
             }
             else
             {
                 // Idle buttons are dimmed to about three-quarters brightness (192 of 255).
-                spriteBatch.Draw( image, position, new Color( 192, 192, 192, 255 ) );
+                spriteBatch.Draw( image, position + offset, new Color( 192, 192, 192, 255 ) );
             }
         }
 

@@ -63,7 +63,7 @@ namespace SovietChallengeJavelin1980.Controls
                Vector2 stringSize = font.MeasureString(text);
                // Centred across size.X, 10 px below the top.
                Vector2 textOffset = new Vector2((size.X - stringSize.X) / 2.0f, 10.0f);
-               spriteBatch.DrawString(font, text, position + textOffset, Color.Black);
+               spriteBatch.DrawString(font, text, position + offset + textOffset, Color.Black);
             }
         }
     }

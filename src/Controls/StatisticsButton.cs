@@ -54,12 +54,12 @@ namespace SovietChallengeJavelin1980.Controls
             if( down )
                 tint = Color.CornflowerBlue;
 
-            spriteBatch.Draw( spriteManager.pixel, new Rectangle( (int)position.X, (int)position.Y, (int)size.X, (int)size.Y ), tint );
+            spriteBatch.Draw( spriteManager.pixel, new Rectangle( (int)(position.X + offset.X), (int)(position.Y + offset.Y), (int)size.X, (int)size.Y ), tint );
 
             var txtsize = font.MeasureString( text );
             // 80 and 30 are half of the 160x60 size, which centres the text. They do not follow
             // size if it changes.
-            var txtpos = new Vector2( position.X + 80.0f - txtsize.X / 2.0f, position.Y + 30.0f - txtsize.Y / 2.0f );
+            var txtpos = new Vector2( position.X + offset.X + 80.0f - txtsize.X / 2.0f, position.Y + offset.Y + 30.0f - txtsize.Y / 2.0f );
             spriteBatch.DrawString( font, text, txtpos, new Color( 192, 192, 192 ) );
         }
 
@@ -67,10 +67,10 @@ namespace SovietChallengeJavelin1980.Controls
         {
             var spriteManager = SpriteManager.GetInstance();
 
-            spriteBatch.Draw( spriteManager.pixel, new Rectangle( (int)position.X - 5, (int)position.Y - 5, (int)size.X + 10, (int)size.Y + 10 ), Color.CornflowerBlue );
+            spriteBatch.Draw( spriteManager.pixel, new Rectangle( (int)(position.X + offset.X) - 5, (int)(position.Y + offset.Y) - 5, (int)size.X + 10, (int)size.Y + 10 ), Color.CornflowerBlue );
 
             var txtsize = font.MeasureString( text );
-            var txtpos = new Vector2( position.X + 80.0f, position.Y + 30.0f );
+            var txtpos = new Vector2( position.X + offset.X + 80.0f, position.Y + offset.Y + 30.0f );
             // The origin is the text's centre, so the 6.25% wider, 12.5% taller scale grows the
             // text about the button's centre.
             var orig = new Vector2( txtsize.X / 2.0f, txtsize.Y / 2.0f );

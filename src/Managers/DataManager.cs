@@ -559,8 +559,8 @@ namespace SovietChallengeJavelin1980.Managers
 		{
 			try
 			{
-				IsolatedStorageFile isoFile = IsolatedStorageFile.GetUserStoreForApplication();
-				IsolatedStorageFileStream isoFileStream = isoFile.OpenFile(FILE_NAME, System.IO.FileMode.Open);
+				using IsolatedStorageFile isoFile = IsolatedStorageFile.GetUserStoreForApplication();
+				using IsolatedStorageFileStream isoFileStream = isoFile.OpenFile(FILE_NAME, System.IO.FileMode.Open);
 
 				StreamReader reader = new StreamReader(isoFileStream);
 				string result = reader.ReadToEnd();

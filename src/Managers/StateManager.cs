@@ -286,8 +286,8 @@ namespace SovietChallengeJavelin1980.Managers
         {
             try
             {
-                IsolatedStorageFile storageFile = IsolatedStorageFile.GetUserStoreForApplication();
-                IsolatedStorageFileStream storageStream = storageFile.OpenFile(FILE_NAME, System.IO.FileMode.Open);
+                using IsolatedStorageFile storageFile = IsolatedStorageFile.GetUserStoreForApplication();
+                using IsolatedStorageFileStream storageStream = storageFile.OpenFile(FILE_NAME, System.IO.FileMode.Open);
 
                 StreamReader reader = new StreamReader(storageStream);
                 String content = reader.ReadToEnd();

@@ -651,9 +651,9 @@ namespace SovietChallengeJavelin1980.States
                     
                     break;
                 case MenuMode.FACE:
-                    // White backing behind the grid: 242 high covers three face rows, 602 covers
+                    // White backing behind the grid: 362 high covers three face rows, 602 covers
                     // five team rows.
-                    spriteBatch.Draw(sm.pixel, new Rectangle(leftOffset, 49, 480, 242), Color.White);
+                    spriteBatch.Draw(sm.pixel, new Rectangle(leftOffset, 49, 480, 362), Color.White);
                     foreach (Control c in controls)
                         c.Draw(spriteBatch);
                     faceGroup.DrawHighlight(spriteBatch);

@@ -421,7 +421,7 @@ namespace SovietChallengeJavelin1980.States
             if (opponentAhead != null){
               // Scans only the places above the user and stops at the first one whose best is
               // below the PB, which is the best place the PB would reach.
-              for (int i = 0; i < dataManager.athletes.GetPosition(user) - 1; i++) {
+              for (int i = 0; i < dataManager.athletes.GetPosition(user); i++) {
                 if (dataManager.athletes.sortedCompetitors[i].GetBestResult() < userCurrentPB) {
                   if(dataManager.athletes.sortedCompetitors[i] != user) {
                     text2 = "Your PB would be enough for the " + AddTh(i + 1) + " place";
@@ -436,7 +436,7 @@ namespace SovietChallengeJavelin1980.States
           case 4:
             float userCurrentSB = user.GetSeasonsBest().distance;
             if (opponentAhead != null){
-              for (int i = 0; i < dataManager.athletes.GetPosition(user) - 1; i++) {
+              for (int i = 0; i < dataManager.athletes.GetPosition(user); i++) {
                 if (dataManager.athletes.sortedCompetitors[i].GetBestResult() < userCurrentSB) {
                   if (dataManager.athletes.sortedCompetitors[i] != user && i < dataManager.athletes.GetPosition(user)) {
                     text2 = "Your SB would be enough for the " + AddTh(i + 1) + " place";
