@@ -435,7 +435,7 @@ namespace SovietChallengeJavelin1980
 				if ((sm.currentState is PausableState) || (sm.currentState.GetStateEnum () == State.FINAL_RESULTS_STATE)) {
 					soundm.StopTitleMusic ();
 				} else {
-					soundm.PlayTitleMusic (0.45f);
+					soundm.PlayTitleMusic (SoundManager.MENU_MUSIC_VOLUME);
 				}
 			}
 

@@ -85,20 +85,20 @@ namespace SovietChallengeJavelin1980.Data
         /// </summary>
         public void FromXml(XElement xmlRoot)
         {
- 	        var _athletes = from one in xmlRoot.Element(X_ATHLETES).Elements("at") select one;
+ 	        var _athletes = from one in xmlRoot.Element(X_ATHLETES).Elements(Athlete.X_ATHLETE) select one;
             foreach (XElement _xel in _athletes)
             {
                 athletes.Add(new Athlete(_xel));
             }
-            var _competitors = from one in xmlRoot.Element(X_COMPETITORS).Elements("at") select one;
+            var _competitors = from one in xmlRoot.Element(X_COMPETITORS).Elements(Athlete.X_ATHLETE) select one;
             foreach (XElement _xel in _competitors)
             {
-                competitors.Add(Get(((Guid?)_xel.Element("id")).Value));
+                competitors.Add(Get(((Guid?)_xel.Element(Athlete.X_GUID)).Value));
             }
-            var _sortedCompetitors = from one in xmlRoot.Element(X_SORTED_COMPETITORS).Elements("at") select one;
+            var _sortedCompetitors = from one in xmlRoot.Element(X_SORTED_COMPETITORS).Elements(Athlete.X_ATHLETE) select one;
             foreach (XElement _xel in _sortedCompetitors)
             {
-                sortedCompetitors.Add(Get(((Guid?)_xel.Element("id")).Value));
+                sortedCompetitors.Add(Get(((Guid?)_xel.Element(Athlete.X_GUID)).Value));
             }
         }
 

@@ -136,7 +136,7 @@ namespace SovietChallengeJavelin1980.Managers
 		public Vector.Posture previousPosture;
 		public Vector.Posture nextPosture;
 
-		public float runningSpeed = 300f;
+		public float runningSpeed = Constants.START_RUNNING_SPEED;
 		public float runningSpeedChange;
 
 		public float scoreBoardY = 800f;

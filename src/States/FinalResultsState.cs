@@ -30,7 +30,7 @@ namespace SovietChallengeJavelin1980.States {
 		public override void InitOnRestore() {
 			SoundManager soundManager = SoundManager.GetInstance();
 			if (soundManager.audience != null) {
-				soundManager.audience.instance.Volume = 0.25f;
+				soundManager.audience.instance.Volume = SoundManager.AUDIENCE_VOLUME;
 			}
 			soundManager.Play(soundManager.audience);
 			Init();
@@ -56,64 +56,64 @@ namespace SovietChallengeJavelin1980.States {
                 // Each team maps to a music resource. A team not listed here plays no music.
                 switch(athlete.team) {
                     case TEAM.CCCP:
-                        soundManager.PlayMusic(2130903059, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.ussr_anthem_fast, musicVol, false);
                         break;
                     case TEAM.DDR:
-                        soundManager.PlayMusic(2130903044, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.ddr_anthem_fast, musicVol, false);
                         break;
                     case TEAM.UK:
-                        soundManager.PlayMusic(2130903057, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.uk_anthem_fast, musicVol, false);
                         break;
                     case TEAM.USA:
-                        soundManager.PlayMusic(2130903058, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.usa_anthem_fast, musicVol, false);
                         break;
                     case TEAM.ESP:
-                        soundManager.PlayMusic(2130903046, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.esp_anthem_fast, musicVol, false);
                         break;
                     case TEAM.FIN:
-                        soundManager.PlayMusic(2130903047, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.fin_anthem_fast, musicVol, false);
                         break;
                     case TEAM.FRA:
-                        soundManager.PlayMusic(2130903048, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.fra_anthem_fast, musicVol, false);
                         break;
                     case TEAM.FRG:
-                        soundManager.PlayMusic(2130903049, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.frg_anthem_fast, musicVol, false);
                         break;
                     case TEAM.ITA:
-                        soundManager.PlayMusic(2130903050, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.italy_anthem, musicVol, false);
                         break;
                     case TEAM.SWE:
-                        soundManager.PlayMusic(2130903056, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.sweden_anthem, musicVol, false);
                         break;
                     case TEAM.NOR:
-                        soundManager.PlayMusic(2130903053, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.norway_anthem, musicVol, false);
                         break;
                     case TEAM.DK:
-                        soundManager.PlayMusic(2130903045, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.denmark_anthem, musicVol, false);
                         break;
                     case TEAM.AUS:
-                        soundManager.PlayMusic(2130903057, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.uk_anthem_fast, musicVol, false);
                         break;
                     case TEAM.AUT:
-                        soundManager.PlayMusic(2130903040, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.aut_anthem, musicVol, false);
                         break;
                     case TEAM.BEL:
-                        soundManager.PlayMusic(2130903041, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.bel_anthem, musicVol, false);
                         break;
                     case TEAM.CAN:
-                        soundManager.PlayMusic(2130903042, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.can_anthem, musicVol, false);
                         break;
                     case TEAM.CZE:
-                        soundManager.PlayMusic(2130903043, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.cze_anthem, musicVol, false);
                         break;
                     case TEAM.NED:
-                        soundManager.PlayMusic(2130903052, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.ned_anthem, musicVol, false);
                         break;
                     case TEAM.POL:
-                        soundManager.PlayMusic(2130903054, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.pol_anthem, musicVol, false);
                         break;
                     case TEAM.SUI:
-                        soundManager.PlayMusic(2130903055, musicVol, false);
+                        soundManager.PlayMusic(Resource.Raw.sui_anthem, musicVol, false);
                         break;
                 }
 				

@@ -201,7 +201,7 @@ namespace SovietChallengeJavelin1980.States
 
             // Twelve faces in a 4x3 grid: face 5 sits at column 1, row 1, so x = leftOffset + 120
             // and y = 18 + 120 + 32 = 170. faceIndex equals the index into sm.heads.
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < SpriteManager.HEAD_COUNT; i++)
             {
                 var fb = new FaceCheckButton(game.GraphicsDevice, sm.heads[i], faceGroup);
                 fb.position = new Vector2(leftOffset + (i % 4) * 120, MARGIN + (i / 4) * BUTTON_HEIGHT + HEADER_HEIGHT);

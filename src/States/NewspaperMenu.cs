@@ -232,7 +232,7 @@ namespace SovietChallengeJavelin1980.States {
 				soundManager.AddFade(soundManager.audience, soundManager.audience.instance.Volume, 0f, data.stateStartTime, 1f);
 			}
             soundManager.StopSounds();
-            soundManager.PlayTitleMusic(0.45f);
+            soundManager.PlayTitleMusic(SoundManager.MENU_MUSIC_VOLUME);
 		}
 	    
         public override void Draw(GameTime gameTime, ElviviaSpriteBatch spriteBatch, TouchCollection touches) {

@@ -53,7 +53,7 @@ namespace SovietChallengeJavelin1980.States
 			SoundManager soundManager = SoundManager.GetInstance();
 
 			if( soundManager.audience != null ) {
-				soundManager.audience.instance.Volume = 0.25f;
+				soundManager.audience.instance.Volume = SoundManager.AUDIENCE_VOLUME;
 			}
 
 			soundManager.Play( soundManager.audience );
@@ -94,7 +94,7 @@ namespace SovietChallengeJavelin1980.States
 
 			AthleteList athletes = DataManager.GetInstance().athletes;
 
-			dataManager.runningSpeed = 300.0f;
+			dataManager.runningSpeed = Constants.START_RUNNING_SPEED;
 			dataManager.runningSpeedChange = 0.0f;
 
 			// Sorting must come before the personal best and opponent lookups below and before the
@@ -111,7 +111,7 @@ namespace SovietChallengeJavelin1980.States
 			dataManager.track.SetNextOpponent(athletes.GetOpponentAheadResult(athlete));
 
 			if( soundManager.audience != null ) {
-				soundManager.audience.instance.Volume = 0.25f;
+				soundManager.audience.instance.Volume = SoundManager.AUDIENCE_VOLUME;
 			}
 
 			soundManager.StopTitleMusic();
@@ -159,7 +159,7 @@ namespace SovietChallengeJavelin1980.States
 			  	  soundManager.StopTitleMusic();
 
 						if( soundManager.audience != null ) {
-							soundManager.audience.instance.Volume = 0.25f;
+							soundManager.audience.instance.Volume = SoundManager.AUDIENCE_VOLUME;
 						}
 
 						// Audience volume is reset to the same 0.25 used in Init and ResumeSounds

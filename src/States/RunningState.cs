@@ -48,7 +48,7 @@ namespace SovietChallengeJavelin1980.States
             SoundManager sound = SoundManager.GetInstance();
             if (sound.audience != null)
             {
-                sound.audience.instance.Volume = 0.20f * 1.25f;
+                sound.audience.instance.Volume = SoundManager.AUDIENCE_VOLUME;
             }
             sound.Play(sound.audience);
         }

@@ -32,7 +32,7 @@ namespace SovietChallengeJavelin1980.States
 			total = loaders.Count;
 
 			SoundManager soundManager = SoundManager.GetInstance();
-			soundManager.PlayTitleMusic(0.45f);
+			soundManager.PlayTitleMusic(SoundManager.MENU_MUSIC_VOLUME);
 		}
 
 		public override State GetStateEnum()

@@ -31,7 +31,7 @@ namespace SovietChallengeJavelin1980.States
 
             if (soundManager.audience != null)
             {
-                soundManager.audience.instance.Volume = 0.25f;
+                soundManager.audience.instance.Volume = SoundManager.AUDIENCE_VOLUME;
             }
             soundManager.Play(soundManager.audience);
 
@@ -266,8 +266,8 @@ namespace SovietChallengeJavelin1980.States
                             // Speed is a cosine/sine split of 5120 scaled by the throw modifier.
                             // The clamped angle gives an elevation of -80..10 degrees. Example:
                             // angle 45 and modifier 1 give X = cos(-45°)*5120 ≈ 3620.
-                            dataManager.javelin.throwSpeed.X = (float) Math.Cos((angle - 90) / 180 * Math.PI) * 5120 * GetThrowModifier();
-                            dataManager.javelin.throwSpeed.Y = (float) Math.Sin((angle - 90) / 180 * Math.PI) * 5120 * GetThrowModifier();
+                            dataManager.javelin.throwSpeed.X = (float) Math.Cos((angle - 90) / 180 * Math.PI) * Constants.MAX_THROW_SPEED_PPS * GetThrowModifier();
+                            dataManager.javelin.throwSpeed.Y = (float) Math.Sin((angle - 90) / 180 * Math.PI) * Constants.MAX_THROW_SPEED_PPS * GetThrowModifier();
 
                             dataManager.javelin.world.Angle = (((float) angle - 90));
                             dataManager.javelin.throwAngle = (((float) angle - 90));
@@ -305,7 +305,7 @@ namespace SovietChallengeJavelin1980.States
                         // Converts the world X where the javelin hit the ground into the result
                         // distance, rounded to two decimals. Example: X 19500 gives (19500 - 5500)
                         // / 160 = 87.5.
-                        athleteList.GetCurrentCompetitor().AddResult((float) Math.Round((dataManager.javelin.javelinGround.GetTransformedOffset().X - 5500) / 160, 2));
+                        athleteList.GetCurrentCompetitor().AddResult((float) Math.Round((dataManager.javelin.javelinGround.GetTransformedOffset().X - Constants.LINE_00_POS) / Constants.PIXELS_PER_M, 2));
                         athleteList.SortCompetitors();
 
                         return stateManager.resultsState;
@@ -379,7 +379,7 @@ namespace SovietChallengeJavelin1980.States
             // The distance is estimated from launch speed and flight time before the end position
             // is set. It is in result units, so the thresholds 50, 90 and 2 below compare directly
             // with stored results.
-            float distance = (dataManager.javelin.throwPos.X + dataManager.javelin.maxFlightTime * dataManager.javelin.throwSpeed.X - 5500) / 160;
+            float distance = (dataManager.javelin.throwPos.X + dataManager.javelin.maxFlightTime * dataManager.javelin.throwSpeed.X - Constants.LINE_00_POS) / Constants.PIXELS_PER_M;
             dataManager.javelin.SetThrowEndPosition(gameTime);
 
             float distanceProbability = MathHelper.Clamp((float) ((distance - 50) / 40), 0, 1);
@@ -772,7 +772,7 @@ namespace SovietChallengeJavelin1980.States
             DataManager dataManager = DataManager.GetInstance();
 
             Vector2 pos = dataManager.javelin.javelin.GetTransformedOffset();
-            spriteManager.DrawSky(spriteBatch, game.GraphicsDevice, dataManager.city, (int) ((pos.X - 5500) / 38), (int) -(pos.Y / 38));
+            spriteManager.DrawSky(spriteBatch, game.GraphicsDevice, dataManager.city, (int) ((pos.X - Constants.LINE_00_POS) / 38), (int) -(pos.Y / 38));
             game.DrawCrowd(zoom, center);
 
             dataManager.track.Draw(spriteBatch, zoom, center);

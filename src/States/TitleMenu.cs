@@ -67,7 +67,7 @@ namespace SovietChallengeJavelin1980.States
             // starts, so they never play on top of it.
             sm.Stop(sm.audience);
             sm.Stop(sm.applause);
-            sm.PlayTitleMusic(.45f);
+            sm.PlayTitleMusic(SoundManager.MENU_MUSIC_VOLUME);
             // Returning to the title drops the robot players and the competitor list, so a new
             // game starts from an empty field. The athlete list may still be null this early,
             // hence the check.

@@ -8,6 +8,7 @@ using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using SovietChallengeJavelin1980.Controls;
+using SovietChallengeJavelin1980.Data;
 
 
 namespace SovietChallengeJavelin1980.Vector
@@ -48,7 +49,7 @@ namespace SovietChallengeJavelin1980.Vector
                 part.Angle = 0.0f;
                 part.origin = new Vector2(0.0f, 0.0f);
                 // Tiles go leftwards from 5500, so tile 0, the track end, starts at 4988.
-                part.offset = new Vector2(5500 - (i+1) * 512, 300);
+                part.offset = new Vector2(Constants.LINE_00_POS - (i+1) * 512, 300);
                 part.outline = null;
                 part.parentOffset = new Vector2(0.0f, 0.0f);
                 if (i == 0)
@@ -94,7 +95,7 @@ namespace SovietChallengeJavelin1980.Vector
             // value of 0 or less hides a line.
             if (nextOpponent > 0)
             {
-                float x = 5500.0f + nextOpponent * 160.0f;
+                float x = Constants.LINE_00_POS + nextOpponent * Constants.PIXELS_PER_M;
                 // The screen x is centred at 240; e.g. 60 m is world x 15100, which lands at 240
                 // when the centre is 15100.
                 float pos = 240 + (x - center.X) * zoom;
@@ -102,7 +103,7 @@ namespace SovietChallengeJavelin1980.Vector
             }
             else if (personalBest > 0)
             {
-                float x = 5500.0f + personalBest * 160.0f;
+                float x = Constants.LINE_00_POS + personalBest * Constants.PIXELS_PER_M;
                 float pos = 240 + (x - center.X) * zoom;
                 spriteBatch.Draw(SpriteManager.GetInstance().pixel, new Rectangle((int)pos, 0, 2, SpriteManager.GFX_HEIGHT), Color.Black);
             }
@@ -110,7 +111,7 @@ namespace SovietChallengeJavelin1980.Vector
             // White lines every 10 m from 50 to 100 m; lines[i-5] is the matching label.
             for (int i = 5; i < 11; i++)
             {
-                float x = 5500.0f + i * 10 * 160.0f;
+                float x = Constants.LINE_00_POS + i * 10 * Constants.PIXELS_PER_M;
                 float pos = 240 + (x - center.X) * zoom;
                 spriteBatch.Draw(SpriteManager.GetInstance().pixel, new Rectangle((int)pos, 0, 2, SpriteManager.GFX_HEIGHT), Color.White);
                 spriteBatch.Draw(lines[i-5], new Vector2(pos + 10, 10), Color.White);
