@@ -831,18 +831,18 @@ namespace SovietChallengeJavelin1980
 			// pixels.
 			spriteBatch.Draw(clouds, new Rectangle(0, 0, (int)(clouds.Width * 2 * GFX_WIDTH/480f), (int)(clouds.Height * 2 * GFX_WIDTH/480f)), Color.White * 0.5f);
 			
-			Texture2D city2 = null;
+			Texture2D skyline = null;
 			switch (city)
 			{
-				case 1: city2 = moscow; break;
-				case 2: city2 = newyork; break;
-				case 3: city2 = london; break;
-				case 4: city2 = paris; break;
-				case 5: city2 = tokyo; break;
-				case 6: city2 = rome; break;
+				case 1: skyline = moscow; break;
+				case 2: skyline = newyork; break;
+				case 3: skyline = london; break;
+				case 4: skyline = paris; break;
+				case 5: skyline = tokyo; break;
+				case 6: skyline = rome; break;
 			}
 			
-			if (city2 != null)
+			if (skyline != null)
 			{
 				// Skyline textures are scaled to width GFX_WIDTH/512 and then drawn at double
 				// that. The art is treated as 512x256, so on a 480-wide screen the skyline is 480
@@ -853,7 +853,7 @@ namespace SovietChallengeJavelin1980
 				float height =  256 * wscale;
 				
 				// align to bottom
-				spriteBatch.Draw(city2, new Vector2(0 - modx * GFX_MUL, GFX_HEIGHT - height * 2 - 200 + mody), null, new Color(80, 119, 190), 0f, new Vector2(0f, 0f),  wscale * 2, SpriteEffects.None, 0); 
+				spriteBatch.Draw(skyline, new Vector2(0 - modx * GFX_MUL, GFX_HEIGHT - height * 2 - 200 + mody), null, new Color(80, 119, 190), 0f, new Vector2(0f, 0f),  wscale * 2, SpriteEffects.None, 0); 
 				
 				// add also bottom
 				spriteBatch.Draw(pixel, new Rectangle(0, GFX_HEIGHT - 200 + mody, GFX_WIDTH, 200 - mody), new Color(80, 119, 190));

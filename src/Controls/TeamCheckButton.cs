@@ -47,13 +47,13 @@ namespace SovietChallengeJavelin1980.Controls
 
 			// The image is drawn at 1.1 times its size; a 100 pixel image becomes 110 wide,
 			// starting 5 pixels further left so it stays centred.
-			double mouseTimer = 1.1;
-			double OffsetX = position.X + offset.X + 60 - buttonSize.X*mouseTimer / 2;
-			double OffsetY = position.Y + offset.Y + 60 - buttonSize.Y * mouseTimer / 2;
-			double buttonX = buttonImage.Width * mouseTimer;
-			double buttonY = buttonImage.Height * mouseTimer;
-			spriteBatch.Draw(buttonImage, new Rectangle((int)(OffsetX), (int)(OffsetY), (int)(buttonX), (int)(buttonY)), Color.White);
-			spriteBatch.Draw(buttonImage, new Rectangle((int)(OffsetX), (int)(OffsetY), (int)(buttonX), (int)(buttonY)), Color.White);
+			double sizeRatio = 1.1;
+			double OffsetX = position.X + offset.X + 60 - buttonSize.X*sizeRatio / 2;
+			double OffsetY = position.Y + offset.Y + 60 - buttonSize.Y * sizeRatio / 2;
+			double imageWidth = buttonImage.Width * sizeRatio;
+			double imageHeight = buttonImage.Height * sizeRatio;
+			spriteBatch.Draw(buttonImage, new Rectangle((int)(OffsetX), (int)(OffsetY), (int)(imageWidth), (int)(imageHeight)), Color.White);
+			spriteBatch.Draw(buttonImage, new Rectangle((int)(OffsetX), (int)(OffsetY), (int)(imageWidth), (int)(imageHeight)), Color.White);
 		}
 	}
 }

@@ -200,12 +200,12 @@ namespace SovietChallengeJavelin1980.Data
                 xmlAthlete.Add(xmlSB);
                 stadiumBest[k].ToXml(xmlSB, culture);
             }
-            XElement xmlSBZ = new XElement(X_SEASONS_BEST);
+            XElement xmlSeasonsBest = new XElement(X_SEASONS_BEST);
             // Called for its side effect: resets a stale daily best so an old day's value is not
             // saved.
             GetSeasonsBest();
-            xmlAthlete.Add(xmlSBZ);
-            seasonsBest.ToXml(xmlSBZ, culture);
+            xmlAthlete.Add(xmlSeasonsBest);
+            seasonsBest.ToXml(xmlSeasonsBest, culture);
             XElement xmlRC = new XElement(X_RESULT_CACHE);
             xmlAthlete.Add(xmlRC);
             foreach (float result in resultCache)

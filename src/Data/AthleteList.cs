@@ -181,11 +181,11 @@ namespace SovietChallengeJavelin1980.Data
         /// </summary>
         public float GetOpponentAheadResult(Athlete current)
         {
-            Athlete oppenentAhead = GetOpponentAhead(current);
+            Athlete opponentAhead = GetOpponentAhead(current);
             float result = -1.0f;
-            if (oppenentAhead != null)
+            if (opponentAhead != null)
             {
-                result = oppenentAhead.GetBestResult();
+                result = opponentAhead.GetBestResult();
             }
             return result;
         }

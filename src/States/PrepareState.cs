@@ -240,11 +240,11 @@ namespace SovietChallengeJavelin1980.States
 			dataManager.track.TransformWithoutZoom(null);
 
 			// push everything down
-			float cache;
+			float yDelta;
 			// Moves the whole body so the right shoe lands at y = 400; for example a shoe at 380
 			// gives an offset of 20.
-			cache = SPIN_VERTICAL_POS - dataManager.thrower.shoeRight.GetTransformedOffset().Y;
-			dataManager.thrower.abdomen.AdjustTransformedY(cache);
+			yDelta = SPIN_VERTICAL_POS - dataManager.thrower.shoeRight.GetTransformedOffset().Y;
+			dataManager.thrower.abdomen.AdjustTransformedY(yDelta);
 		}
 
 		protected Color MixColors(Color color1, Color color2)
@@ -376,10 +376,10 @@ namespace SovietChallengeJavelin1980.States
           float bestResult = opponent.sortedResults[0] + 0.01f;
           string opponentResult = String.Format("{0:0.00}", bestResult);
           string text = "Currently " + opponentResult + " is needed to enter rounds 4-6";
-          float store = SCREEN_WIDTH/2 - spriteManager.scoreFontSmall.MeasureString(text).X/2;
+          float textX = SCREEN_WIDTH/2 - spriteManager.scoreFontSmall.MeasureString(text).X/2;
           spriteBatch.Draw(spriteManager.pixel, new Rectangle(0, 545, SCREEN_WIDTH, 50), Color.Black);
-          spriteBatch.DrawString(spriteManager.scoreFontSmall, "Beat " + opponent.Name + "!", new Vector2(store, 545), Color.White);
-          spriteBatch.DrawString(spriteManager.scoreFontSmall, text, new Vector2(store, 565), Color.White);
+          spriteBatch.DrawString(spriteManager.scoreFontSmall, "Beat " + opponent.Name + "!", new Vector2(textX, 545), Color.White);
+          spriteBatch.DrawString(spriteManager.scoreFontSmall, text, new Vector2(textX, 565), Color.White);
           return;
         }
 
@@ -461,9 +461,9 @@ namespace SovietChallengeJavelin1980.States
 
         // draw what we have so far
         if (text2.Length > 0) {
-          float store = SCREEN_WIDTH / 2 - spriteManager.scoreFontSmall.MeasureString(text2).X / 2;
+          float textX = SCREEN_WIDTH / 2 - spriteManager.scoreFontSmall.MeasureString(text2).X / 2;
           spriteBatch.Draw(spriteManager.pixel, new Rectangle(0, 545, SCREEN_WIDTH, 50), Color.Black);
-          spriteBatch.DrawString(spriteManager.scoreFontSmall, text2, new Vector2(store, 560), Color.White); 
+          spriteBatch.DrawString(spriteManager.scoreFontSmall, text2, new Vector2(textX, 560), Color.White); 
         }
       }
     }
@@ -629,9 +629,9 @@ namespace SovietChallengeJavelin1980.States
       DataManager dataManager = DataManager.GetInstance();
       int SCREEN_WIDTH = SpriteManager.GFX_WIDTH;
 
-      string atheletName = spriteManager.TrimString(dataManager.worldRecord.name, spriteManager.scoreFontSmall, 230);
+      string athleteName = spriteManager.TrimString(dataManager.worldRecord.name, spriteManager.scoreFontSmall, 230);
       string distance = String.Format("{0:0.00}", dataManager.worldRecord.distance);
-      string localWR = THIS_PHONE + atheletName + " " + distance;
+      string localWR = THIS_PHONE + athleteName + " " + distance;
       // The stored time is shown as a local short date on the line below the name.
       string localWRTime = "(" + dataManager.worldRecord.time.ToLocalTime().ToShortDateString() + ")";
       float xOffset = (SCREEN_WIDTH / 2 - spriteManager.scoreFontSmall.MeasureString(localWR).X / 2.0f);

@@ -98,11 +98,11 @@ namespace SovietChallengeJavelin1980.States
 
             CountTapSpeedMultiplier(time.GetTime());
             
-            foreach (TouchLocation a in touches)
+            foreach (TouchLocation touch in touches)
             {
                 if (time.GetPauseState() == PauseStates.Running)
                 {
-                    if (a.State == TouchLocationState.Pressed || noTap)
+                    if (touch.State == TouchLocationState.Pressed || noTap)
                     {
                         noTap = false;
                         // A tap in an open window shortens the phase by up to 16.5 ms and closes

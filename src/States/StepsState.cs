@@ -325,19 +325,19 @@ namespace SovietChallengeJavelin1980.States
             float duration = 1.7f;
 
             float avgSpeed = (initialSpeed + finalSpeed) / 2;
-            // duration1 is in milliseconds. Going from speed 1 to 0 in a straight line halves the
+            // durationMs is in milliseconds. Going from speed 1 to 0 in a straight line halves the
             // average speed, so covering 1.7 units of animation takes 1000 * 1.7 / 0.5 = 3400 ms.
-            float duration1 = 1000 * duration / avgSpeed;
+            float durationMs = 1000 * duration / avgSpeed;
 
             // This is a negative acceleration per millisecond: -1/3400. Speed reaches 0 exactly at
             // slowDownEndTime.
-            float acceleration = (finalSpeed - initialSpeed) / duration1;
+            float acceleration = (finalSpeed - initialSpeed) / durationMs;
 
             dataManager.slowdownAccelerate = acceleration;
             dataManager.slowdownActive = true;
             dataManager.slowdownThrowerX = dataManager.thrower.world.offset.X;
             dataManager.slowDownStartTime = (float)gameTime.TotalGameTime.TotalMilliseconds;
-            dataManager.slowDownEndTime = dataManager.slowDownStartTime + duration1;
+            dataManager.slowDownEndTime = dataManager.slowDownStartTime + durationMs;
         }
 
         public float GetSlowdownAnimationtime(GameTime gameTime)

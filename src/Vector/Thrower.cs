@@ -18,7 +18,7 @@ namespace SovietChallengeJavelin1980.Vector
         public Part2D handRight1;
         private Part2D handRight2;
         public Part2D handRight3;
-        public Part2D handLeft1, logop;
+        public Part2D handLeft1, chestLogo;
         private Part2D handLeft2;
         public Part2D handLeft3;
         public Part2D javelin, javelinTip, javelinTail;
@@ -109,11 +109,11 @@ namespace SovietChallengeJavelin1980.Vector
             var spriteManager=SpriteManager.GetInstance();
             // Origin at a quarter of the texture's width and height. An 80 by 40 logo gives (20,
             // 10), the same origin the constructor sets.
-            logop.origin = new Vector2(spriteManager.GetSize(logo).X / 4, spriteManager.GetSize(logo).Y / 4);
+            chestLogo.origin = new Vector2(spriteManager.GetSize(logo).X / 4, spriteManager.GetSize(logo).Y / 4);
             // The list is cleared before the new texture is added, so the logo always holds
             // exactly one sprite and repeated calls do not stack logos.
-            logop.sprites.Clear();
-            logop.sprites.Add(new Sprite(logo, Color.White));
+            chestLogo.sprites.Clear();
+            chestLogo.sprites.Add(new Sprite(logo, Color.White));
         }
 
         /// <summary>
@@ -334,16 +334,16 @@ namespace SovietChallengeJavelin1980.Vector
 
             // The logo is created here rather than with the other parts and is never added to
             // allParts. It is reached only through chest's children and the draw list.
-            logop = new Part2D("logo");
-            logop.origin = new Vector2(20, 10);
-            logop.parentOffset = new Vector2(-15, -33);
-            logop.Angle = 0;
+            chestLogo = new Part2D("logo");
+            chestLogo.origin = new Vector2(20, 10);
+            chestLogo.parentOffset = new Vector2(-15, -33);
+            chestLogo.Angle = 0;
             // Starts with an empty sprite list. Nothing is drawn for the logo until SetChestLogo
             // gives it a texture.
-            logop.sprites = new List<Sprite>();
+            chestLogo.sprites = new List<Sprite>();
             // The logo is the only part given a multiplier. Its origin from SetChestLogo is a
             // quarter of the texture size, not a half.
-            logop.multiplier = 0.5f;
+            chestLogo.multiplier = 0.5f;
 
             #endregion
 
@@ -496,7 +496,7 @@ namespace SovietChallengeJavelin1980.Vector
             chest.children.Add(head);
 
             chest.children.Add(handRight1);
-            chest.children.Add(logop);
+            chest.children.Add(chestLogo);
 
             handRight1.children.Add(handRight2);
             handRight2.children.Add(handRight3);
@@ -1294,7 +1294,7 @@ namespace SovietChallengeJavelin1980.Vector
             listToReturn.Add(handRight2);
             // The logo follows the chest so it shows on the shirt, and comes after the right upper
             // and lower arm.
-            listToReturn.Add(logop);
+            listToReturn.Add(chestLogo);
             // Hiding only leaves the javelin sprite out of this list. Its tip and tail parts keep
             // following the right palm, and the palm is still drawn.
             if (!hideJavelin) listToReturn.Add(javelin);

@@ -182,12 +182,12 @@ namespace SovietChallengeJavelin1980.Vector
         {
             // Milliseconds are turned into seconds and capped at landing, so the position stops
             // changing after touchdown.
-            float flighTime = (currentTime - throwTime) / 1000;
-            if (flighTime > maxFlightTime)
+            float flightTime = (currentTime - throwTime) / 1000;
+            if (flightTime > maxFlightTime)
             {
-                flighTime = maxFlightTime;
+                flightTime = maxFlightTime;
             }
-            return flighTime;
+            return flightTime;
         }
 
         public float GetFlightOvertime(float currentTime)

@@ -14,10 +14,10 @@ namespace SovietChallengeJavelin1980.Vector
         }
         public void SetPosture(Posture posture)
         {
-            foreach (var t in posture)
+            foreach (var partPosture in posture)
             {
-                t.part.Angle = t.angle;
-                t.part.offset = t.offset;
+                partPosture.part.Angle = partPosture.angle;
+                partPosture.part.offset = partPosture.offset;
             }
         }
 
