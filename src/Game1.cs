@@ -79,7 +79,7 @@ namespace SovietChallengeJavelin1980
 			// instead so the 480-wide layout always fits; e.g. 480x1000 gives 1.25 by height and
 			// width 384, so it rescales by 1.0.
 			if (SpriteManager.GFX_WIDTH < 480) {
-				SpriteManager.GFX_MUL = w / (float)480;
+				SpriteManager.GFX_MUL = w / 480f;
 				SpriteManager.GFX_WIDTH = (int)Math.Ceiling (graphics.PreferredBackBufferWidth / SpriteManager.GFX_MUL);
 			}
 			SpriteManager.GFX_HEIGHT = (int)Math.Ceiling (graphics.PreferredBackBufferHeight / SpriteManager.GFX_MUL);
@@ -294,8 +294,7 @@ namespace SovietChallengeJavelin1980
 			// board image.
 			spriteBatch.Draw (spm.pixel, new Rectangle (0, (int)dm.scoreBoardY, SpriteManager.GFX_WIDTH, (int)(SpriteManager.GFX_HEIGHT + 1 - dm.scoreBoardY)), new Color (228, 228, 228));
 			spriteBatch.Draw (spm.scoreboard, new Vector2 (leftOffset, dm.scoreBoardY), Color.White);
-			Texture2D flag = null;
-			flag = athletes.GetCurrentCompetitor ().GetFlag ();
+			Texture2D flag = athletes.GetCurrentCompetitor ().GetFlag ();
 			if (flag != null) {
 				spriteBatch.Draw (flag, new Vector2 (leftOffset + 2, dm.scoreBoardY), Color.White);
 			}

@@ -160,7 +160,7 @@ namespace SovietChallengeJavelin1980
             }
             catch (Exception e)
             {
-                Game1.debugInfo.Add(e.Message.ToString());
+                Game1.debugInfo.Add(e.Message);
             }
         }
 

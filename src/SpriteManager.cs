@@ -866,9 +866,7 @@ namespace SovietChallengeJavelin1980
 		/// </summary>
 		public Texture2D GetSmallFlag(TEAM team)
 		{
-			TEAM code = team;
-			
-			switch (code)
+			switch (team)
 			{
 				case TEAM.CCCP: return teamSmallCccp;
 				case TEAM.DDR: return teamSmallDdr;
@@ -967,8 +965,7 @@ namespace SovietChallengeJavelin1980
 		
 		public Texture2D Load(string name)
 		{
-			Texture2D result = content.Load<Texture2D>(name);
-			return result;
+			return content.Load<Texture2D>(name);
 		}
 		
 		/// <summary>

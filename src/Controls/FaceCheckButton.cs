@@ -36,8 +36,8 @@ namespace SovietChallengeJavelin1980.Controls
                 Color.CornflowerBlue);
             spriteBatch.Draw(buttonImage,
                 new Rectangle(
-                                (int)(drawX),
-                                (int)(drawY),
+                                drawX,
+                                drawY,
                                 (int)(buttonImage.Width * sizeRatio),
                                 (int)(buttonImage.Height * sizeRatio)
                              ),
@@ -82,7 +82,6 @@ namespace SovietChallengeJavelin1980.Controls
         public FaceCheckButton(GraphicsDevice device, Texture2D buttonImage, List<Control> group)
             : base(device, buttonImage, group)
         {
-            SpriteManager sprites = SpriteManager.GetInstance();
             this.size = new Vector2(120, 120);
             this.buttonImage = buttonImage;
         }

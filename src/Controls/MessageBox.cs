@@ -62,14 +62,10 @@ namespace SovietChallengeJavelin1980.Controls
 				Box b = new Box ();
 				MessageBox.boxes.Add (b);
 
-				_title = _title.ToUpper ();
-				
-
 				b.callback = _callback;
 				b.title = spm.SplitString (spm.scoreFontBig, _title.ToUpper (), 440);
 				b.title.Add ("");
-				List<string> l = spm.SplitString (spm.scoreFontBig, _text, 440);
-				b.title.AddRange (l);
+				b.title.AddRange (spm.SplitString (spm.scoreFontBig, _text, 440));
 				b.title.Add ("");
 				// Line height is measured on a string with both ascenders and descenders; buttons
 				// begin 20 units below the last text line.
@@ -88,7 +84,7 @@ namespace SovietChallengeJavelin1980.Controls
 				b.height = iy;
 				// Offset would center the box vertically; e.g. height 600 on an 800-high screen
 				// gives 100.
-				b.offset = ((int)SpriteManager.GFX_HEIGHT - iy) / 2;
+				b.offset = (SpriteManager.GFX_HEIGHT - iy) / 2;
 				// The box ignores touches until a frame with no touches, so the finger that opened
 				// it cannot press a button.
 				b.readyToTakeTouches = false;
@@ -158,7 +154,7 @@ namespace SovietChallengeJavelin1980.Controls
 					SpriteManager spm = SpriteManager.GetInstance ();
 					int LeftOffset = spm.GetLeftOffset ();
 
-					spriteBatch.Draw (spm.pixel, new Rectangle (0, 0, (int)(SpriteManager.GFX_WIDTH), (int)(SpriteManager.GFX_HEIGHT)), Color.Black * 0.9f);
+					spriteBatch.Draw (spm.pixel, new Rectangle (0, 0, SpriteManager.GFX_WIDTH, SpriteManager.GFX_HEIGHT), Color.Black * 0.9f);
 
 					float y = 20;
 					foreach (string line in b.title) {

@@ -47,7 +47,7 @@ namespace SovietChallengeJavelin1980.Controls
             }
             string name = manager.TrimString(athlete.Name, font, 300);
 
-            Microsoft.Xna.Framework.Graphics.Texture2D athleteHead = manager.heads[athlete.head];
+            Texture2D athleteHead = manager.heads[athlete.head];
             Vector2 faceSize = new Vector2(((size.Y - 10) / manager.GetSize(athleteHead).Y) * manager.GetSize(athleteHead).X, size.Y - 10);
             Vector2 facePos = new Vector2(position.X + FACE_AREA_SIZE / 2.0f - faceSize.X / 2.0f + BUTTON_MARGIN, position.Y + FACE_AREA_SIZE / 2.0f - faceSize.Y / 2.0f + BUTTON_MARGIN);
             // The name is centred in the space to the right of the face area; 468 - 120 - 28 - 2 =
@@ -78,14 +78,14 @@ namespace SovietChallengeJavelin1980.Controls
             if (down ^ selected)
             {
                 spriteBatch.Draw(manager.playerButton, position + offset, Color.White);
-                spriteBatch.Draw(athleteHead, new Vector2(tempFacePos.X, tempFacePos.Y), null, Color.White, 0.0f, Vector2.Zero , new Vector2(faceSize.X / manager.GetSize(athleteHead).X, faceSize.Y / manager.GetSize(athleteHead).Y), SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(athleteHead, tempFacePos, null, Color.White, 0.0f, Vector2.Zero , new Vector2(faceSize.X / manager.GetSize(athleteHead).X, faceSize.Y / manager.GetSize(athleteHead).Y), SpriteEffects.None, 0.0f);
                 spriteBatch.DrawString(font, name, namePos + offset, Color.Black);
                 spriteBatch.DrawString(statsFont, name2, name2Pos + offset, Color.Black * 0.5f);
             }
             else
             {
                 spriteBatch.Draw(manager.playerButton, position + offset, Color.CornflowerBlue);
-                spriteBatch.Draw(athleteHead, new Vector2(tempFacePos.X, tempFacePos.Y), null, Color.Gray, 0.0f, Vector2.Zero , new Vector2(faceSize.X / manager.GetSize(athleteHead).X, faceSize.Y / manager.GetSize(athleteHead).Y), SpriteEffects.None, 0.0f);
+                spriteBatch.Draw(athleteHead, tempFacePos, null, Color.Gray, 0.0f, Vector2.Zero , new Vector2(faceSize.X / manager.GetSize(athleteHead).X, faceSize.Y / manager.GetSize(athleteHead).Y), SpriteEffects.None, 0.0f);
                 spriteBatch.DrawString(font, name, namePos + offset, Color.White);
                 spriteBatch.DrawString(statsFont, name2, name2Pos + offset, Color.White * 0.5f);
             }

@@ -210,21 +210,21 @@ namespace SovietChallengeJavelin1980.Data
             xmlAthlete.Add(xmlRC);
             foreach (float result in resultCache)
             {
-                XElement xmlResult = new XElement(X_RESULT, ((float)result).ToString(culture));
+                XElement xmlResult = new XElement(X_RESULT, result.ToString(culture));
                 xmlRC.Add(xmlResult);
             }
             XElement xmlResults = new XElement(X_RESULTS);
             xmlAthlete.Add(xmlResults);
             foreach (float result in results)
             {
-                XElement xmlResult = new XElement(X_RESULT, ((float)result).ToString(culture));
+                XElement xmlResult = new XElement(X_RESULT, result.ToString(culture));
                 xmlResults.Add(xmlResult);
             }
             XElement xmlSortedResults = new XElement(X_SORTED_RESULTS);
             xmlAthlete.Add(xmlSortedResults);
             foreach (float result in sortedResults)
             {
-                XElement xmlResult = new XElement(X_RESULT, ((float)result).ToString(culture));
+                XElement xmlResult = new XElement(X_RESULT, result.ToString(culture));
                 xmlSortedResults.Add(xmlResult);
             }
         }
@@ -246,7 +246,7 @@ namespace SovietChallengeJavelin1980.Data
         }
 
         public Guid Guid { get { return guid; } set { guid = value; } }
-        public string Name { get { return name; } set { name = value; ; } }
+        public string Name { get { return name; } set { name = value; } }
         public TEAM Team { get { return team; } set { team = value; } }
 
         /// <summary>

@@ -220,17 +220,14 @@ namespace SovietChallengeJavelin1980.Managers
 
 			// Below is to adjust position of lines to be exactly at center
 			float bestValue = 0;
-			float value;
 
 			// On a tie the earlier, smaller modifier wins, because a later value must be strictly
 			// closer.
 			foreach ( float item in previousXModifiers )
 			{
-				value = (float) item;
-
-				if ( Math.Abs( dataManager.previousX - value ) < Math.Abs( dataManager.previousX - bestValue ) )
+				if ( Math.Abs( dataManager.previousX - item ) < Math.Abs( dataManager.previousX - bestValue ) )
 				{
-					bestValue = value;
+					bestValue = item;
 				}
 			}
 
@@ -540,7 +537,7 @@ namespace SovietChallengeJavelin1980.Managers
 			}
 			catch (Exception e)
 			{
-				Game1.debugInfo.Add(e.Message.ToString());
+				Game1.debugInfo.Add(e.Message);
 			}
 
 			// Runs even when loading failed or no file exists, so a phone identifier is always

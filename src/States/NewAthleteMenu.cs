@@ -217,9 +217,9 @@ namespace SovietChallengeJavelin1980.States
 			
         }
         
-        public override SovietChallengeJavelin1980.States.State GetStateEnum()
+        public override State GetStateEnum()
         {
-            return SovietChallengeJavelin1980.States.State.NEW_ATHLETE_MENU;
+            return State.NEW_ATHLETE_MENU;
         }
 
        
@@ -308,7 +308,7 @@ namespace SovietChallengeJavelin1980.States
 
         private void CloseMessageBox(IAsyncResult result)
         {
-            var val = Microsoft.Xna.Framework.GamerServices.Guide.EndShowMessageBox(result);
+            Microsoft.Xna.Framework.GamerServices.Guide.EndShowMessageBox(result);
         }
 		
 		// For text input
@@ -495,13 +495,13 @@ namespace SovietChallengeJavelin1980.States
                     }
                     // Choosing a team or face also writes it to the draft and returns to MAIN in
                     // the same tap.
-                    if (c is CheckButton && teamGroup.Contains((CheckButton)c))
+                    if (c is CheckButton && teamGroup.Contains(c))
                     {
                         ((CheckButton)c).Press();
                         DataManager.GetInstance().newAthleteTeam = ((TeamCheckButton)c).team;
                         menuMode = MenuMode.MAIN;
                     }
-                    if (c is CheckButton && faceGroup.Contains((CheckButton)c))
+                    if (c is CheckButton && faceGroup.Contains(c))
                     {
                         ((CheckButton)c).Press();
 						DataManager.GetInstance().newAthleteFaceIndex = ((FaceCheckButton)c).faceIndex;

@@ -120,9 +120,6 @@ namespace SovietChallengeJavelin1980.States {
         public List<string> GetHeadline() {
             SpriteManager spriteManager = SpriteManager.GetInstance();
             List<string> possibleHeadlines = GetHeadlines();
-            List<string> headline = new List<string>();
-
-            headline.Add("");
 
             // Next(n) returns a value from 0 to n-1, so idx is always a valid index into the pool.
             int idx = DataManager.GetInstance().random.Next(possibleHeadlines.Count);

@@ -35,9 +35,9 @@ namespace SovietChallengeJavelin1980.States
 
 			// Buttons sit 6 pixels in from the left offset, at y 470 and 620.
 			resumeButton = new MenuButton(game.GraphicsDevice, sMgr.resume);
-			resumeButton.position = new Vector2((float)(leftOffset + 6), 470);
+			resumeButton.position = new Vector2(leftOffset + 6, 470);
 			quitButton = new MenuButton(game.GraphicsDevice, sMgr.quit);
-			quitButton.position = new Vector2((float)(leftOffset + 6), 620);
+			quitButton.position = new Vector2(leftOffset + 6, 620);
 
 		}
 
@@ -153,7 +153,7 @@ namespace SovietChallengeJavelin1980.States
 					String text = "RESUMING IN " + countdown + " SECONDS";
 
 					spriteBatch.Draw(sMgr.pixel, new Rectangle(0, 0, SpriteManager.GFX_WIDTH, SpriteManager.GFX_HEIGHT), Color.Black * .5f );
-					spriteBatch.DrawString(sMgr.scoreFontBig, text, new Vector2(SpriteManager.GFX_WIDTH/2 - sMgr.scoreFontBig.MeasureString(text).X/2, (float)400), Color.White );
+					spriteBatch.DrawString(sMgr.scoreFontBig, text, new Vector2(SpriteManager.GFX_WIDTH/2 - sMgr.scoreFontBig.MeasureString(text).X/2, 400), Color.White );
 				}
 
 			}

@@ -193,8 +193,6 @@ namespace SovietChallengeJavelin1980.States
 			DataManager		 dataManager		 = DataManager.GetInstance();
 			float                       zoom = GetZoom();
 			
-			float firstPhase = 0.0f;
-			
 			// set the current arm and leg posture
 			if( dataManager.previousPosture == null ) {
 				// if this is the begginning, make sure the arm/leg

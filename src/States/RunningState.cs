@@ -159,8 +159,6 @@ namespace SovietChallengeJavelin1980.States
             StateManager state = StateManager.GetInstance();
 
             DataManager data = DataManager.GetInstance();
-            TimeSpan gameTime = time.GetTime().TotalGameTime;
-            double seconds = gameTime.TotalMilliseconds / 10000f;
 
 
             // On the first frame, start from waiting1 toward runningLeftFootMiddle over one phase,

@@ -252,8 +252,6 @@ namespace SovietChallengeJavelin1980.States
                             dataManager.athletes.competitors = new List<Athlete>();
                             dataManager.athletes.sortedCompetitors = new List<Athlete>();
 
-                            athleteList = DataManager.GetInstance().athletes;
-
                             // Robot players are added from the selection before the loop below
                             // empties it.
                             dataManager.AddRobotPlayers(selected);

@@ -240,7 +240,7 @@ namespace SovietChallengeJavelin1980.States
             {
                 // Only the twelve ranking buttons react. After each press the list is re-sorted at
                 // once so Draw shows the new order.
-                if (c.IsInside(touch) && c is CheckButton && group.Contains((CheckButton)c) )
+                if (c.IsInside(touch) && c is CheckButton && group.Contains(c) )
                 {
                     ((CheckButton)c).Press();
                     SortAthletes();

@@ -110,11 +110,11 @@ namespace SovietChallengeJavelin1980.States
 			// Power contributes up to two thirds of the modifier and speed up to one third. With
 			// throwPower in 0..1 the power term runs 1/3..2/3. Example: throwPower 1 gives
 			// (2/3)*(2/2) = 0.667, throwPower 0 gives 0.333.
-			float powerModifier = (float) (2f / 3f) * (1 + dataManager.throwPower) / 2;
+			float powerModifier = 2f / 3f * (1 + dataManager.throwPower) / 2;
 			// A lower runningSpeed means faster running and raises the speed term. At runningSpeed
 			// 350 the inner factor is 1, giving (1/3)*2/2 = 0.333. At 150 it is 2, giving 0.5. At
 			// 550 it is 0, giving 0.167.
-			float speedModifier = (float) (1f / 3f) * (1 + ((dataManager.runningSpeed - 350) / -200)) / 2;
+			float speedModifier = 1f / 3f * (1 + ((dataManager.runningSpeed - 350) / -200)) / 2;
 
 			return powerModifier + speedModifier;
 		}
@@ -354,7 +354,7 @@ namespace SovietChallengeJavelin1980.States
 
             float initialSpeed = 1;
             float acceleration = dataManager.slowdownAccelerate;
-            float timePast = (float)(time - dataManager.slowDownStartTime);
+            float timePast = time - dataManager.slowDownStartTime;
             // Distance covered under constant deceleration, in animation units: the average speed
             // over the elapsed time. Example: 1700 ms into the slowdown gives ((1 + 0.5) / 2) *
             // 1.7 ≈ 1.275. At the end, 3400 ms gives 1.7.
@@ -370,7 +370,7 @@ namespace SovietChallengeJavelin1980.States
             AthleteList athleteList = DataManager.GetInstance().athletes;
             DataManager dataManager = DataManager.GetInstance();
 
-            float probability = (float) 0.2;
+            float probability = 0.2f;
 
             // Applause probability starts at 0.2 and grows with the round, with distance over 50
             // to 90 (up to +0.4), and with a close fight for the place ahead (+0.1).
@@ -382,27 +382,27 @@ namespace SovietChallengeJavelin1980.States
             float distance = (dataManager.javelin.throwPos.X + dataManager.javelin.maxFlightTime * dataManager.javelin.throwSpeed.X - Constants.LINE_00_POS) / Constants.PIXELS_PER_M;
             dataManager.javelin.SetThrowEndPosition(gameTime);
 
-            float distanceProbability = MathHelper.Clamp((float) ((distance - 50) / 40), 0, 1);
+            float distanceProbability = MathHelper.Clamp((distance - 50) / 40, 0, 1);
             probability += (float) (0.4 * distanceProbability);
 
             float opponentAhead = athleteList.GetOpponentAheadResult(athleteList.GetCurrentCompetitor());
             // With no positive opponent result ahead, the bonus is always given.
             if (opponentAhead > 0)
             {
-                float opponentDifference = (float) Math.Abs(opponentAhead - distance);
+                float opponentDifference = Math.Abs(opponentAhead - distance);
                 if (opponentDifference < 2)
                 {
-                    probability += (float) 0.1;
+                    probability += 0.1f;
                 }
             }
             else
             {
-                probability += (float) 0.1;
+                probability += 0.1f;
             }
 
             // The fade lasts half the flight time in milliseconds. The volume is set to 0 after
             // Play so that the fade begins from silence.
-            soundManager.AddFade(soundManager.applause, 0, probability, gameTime.TotalGameTime, (float) dataManager.javelin.maxFlightTime * 500);
+            soundManager.AddFade(soundManager.applause, 0, probability, gameTime.TotalGameTime, dataManager.javelin.maxFlightTime * 500);
             soundManager.Play(soundManager.applause);
             soundManager.applause.instance.Volume = 0;
         }
@@ -495,7 +495,7 @@ namespace SovietChallengeJavelin1980.States
                         dataManager.nextPosture = dataManager.thrower.step3_throwingRightFootMiddle;
                     }
                     beginTime = 1;
-                    endTime = beginTime + (float) 0.3;
+                    endTime = beginTime + 0.3f;
                 }
                 else if (currentTime <= 1.7f)
                 {
@@ -505,12 +505,12 @@ namespace SovietChallengeJavelin1980.States
                         dataManager.nextPosture = dataManager.thrower.aboutToThrow;
                     }
                     beginTime = 1.3f;
-                    endTime = beginTime + (float) 0.4;
+                    endTime = beginTime + 0.4f;
                 }
                 else
                 {
                     beginTime = 1.3f;
-                    endTime = beginTime + (float) 0.4;
+                    endTime = beginTime + 0.4f;
                 }
 
                 // Once the clock passes the last phase, it is held at that phase's end and the
@@ -649,7 +649,7 @@ namespace SovietChallengeJavelin1980.States
                 }
                 else
                 {
-                    dataManager.thrower.world.offset.X += modifier * ((float) 3750 / dataManager.runningSpeed) * (float) timeMgr.GetTime().ElapsedGameTime.TotalMilliseconds / 33;
+                    dataManager.thrower.world.offset.X += modifier * (3750f / dataManager.runningSpeed) * (float) timeMgr.GetTime().ElapsedGameTime.TotalMilliseconds / 33;
                 }
             }
 
@@ -714,7 +714,7 @@ namespace SovietChallengeJavelin1980.States
                     beginZoom = 1;
                 }
 
-                zoom = (float) 0.5 - (float) (beginZoom * 0.25);
+                zoom = 0.5f - (float) (beginZoom * 0.25);
                 center = new Vector2(dataManager.javelin.javelin.GetTransformedOffset().X + dataManager.javelinViewOffset.X * (1 - beginZoom), dataManager.javelin.javelin.GetTransformedOffset().Y + dataManager.javelinViewOffset.Y * (1 - beginZoom));
             }
             else
