@@ -67,9 +67,9 @@ namespace SovietChallengeJavelin1980.Controls
                 sbString = String.Format("{0:0.00}", athlete.GetSeasonsBest().distance);
             }
 
-            String name2 = "PB: " + pbString + " SB: " + sbString;
-            Vector2 name2Pos = new Vector2(position.X + FACE_AREA_SIZE + BUTTON_MARGIN + 2 + ((int)size.X - (int)FACE_AREA_SIZE - 2 * (int)BUTTON_MARGIN - 2) / 2.0f - statsFont.MeasureString(name2).X / 2.0f,
-                position.Y + BUTTON_MARGIN + 30 - statsFont.MeasureString(name2).Y / 2.0f + 60 - 8);
+            String stats = "PB: " + pbString + " SB: " + sbString;
+            Vector2 statsPos = new Vector2(position.X + FACE_AREA_SIZE + BUTTON_MARGIN + 2 + ((int)size.X - (int)FACE_AREA_SIZE - 2 * (int)BUTTON_MARGIN - 2) / 2.0f - statsFont.MeasureString(stats).X / 2.0f,
+                position.Y + BUTTON_MARGIN + 30 - statsFont.MeasureString(stats).Y / 2.0f + 60 - 8);
 
             Vector2 tempFacePos = facePos + offset;
 
@@ -80,14 +80,14 @@ namespace SovietChallengeJavelin1980.Controls
                 spriteBatch.Draw(manager.playerButton, position + offset, Color.White);
                 spriteBatch.Draw(athleteHead, tempFacePos, null, Color.White, 0.0f, Vector2.Zero , new Vector2(faceSize.X / manager.GetSize(athleteHead).X, faceSize.Y / manager.GetSize(athleteHead).Y), SpriteEffects.None, 0.0f);
                 spriteBatch.DrawString(font, name, namePos + offset, Color.Black);
-                spriteBatch.DrawString(statsFont, name2, name2Pos + offset, Color.Black * 0.5f);
+                spriteBatch.DrawString(statsFont, stats, statsPos + offset, Color.Black * 0.5f);
             }
             else
             {
                 spriteBatch.Draw(manager.playerButton, position + offset, Color.CornflowerBlue);
                 spriteBatch.Draw(athleteHead, tempFacePos, null, Color.Gray, 0.0f, Vector2.Zero , new Vector2(faceSize.X / manager.GetSize(athleteHead).X, faceSize.Y / manager.GetSize(athleteHead).Y), SpriteEffects.None, 0.0f);
                 spriteBatch.DrawString(font, name, namePos + offset, Color.White);
-                spriteBatch.DrawString(statsFont, name2, name2Pos + offset, Color.White * 0.5f);
+                spriteBatch.DrawString(statsFont, stats, statsPos + offset, Color.White * 0.5f);
             }
         }
     }

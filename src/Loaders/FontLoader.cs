@@ -12,20 +12,20 @@ namespace SovietChallengeJavelin1980.Loaders
 	{
 		private ContentManager content;
 		private Dictionary<String, SpriteFont> loaded;
-		private String textureName;
+		private String fontName;
 
-		public FontLoader(ContentManager content, Dictionary<String, SpriteFont> loaded, String textureName)
+		public FontLoader(ContentManager content, Dictionary<String, SpriteFont> loaded, String fontName)
 		{
 			this.content = content;
 			this.loaded = loaded;
-			this.textureName = textureName;
+			this.fontName = fontName;
 		}
 
 		public override void Load()
 		{
 			// Dictionary.Add throws if this name is already loaded, so each font must be queued
 			// once.
-			loaded.Add(textureName, content.Load<SpriteFont>( textureName ) );
+			loaded.Add(fontName, content.Load<SpriteFont>( fontName ) );
 		}
 	}
 }

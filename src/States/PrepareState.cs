@@ -652,11 +652,11 @@ namespace SovietChallengeJavelin1980.States
 
       if( dataManager.wwwWorldRecord != null && dataManager.wwwWorldRecord.distance >= 0.0f ) {
         string worldWideWR = String.Format("{0:0.00}", dataManager.wwwWorldRecord.distance);
-        string localWR2 = WORLD_WIDE + worldWideWR;
-        string localWRTime2 = "(" + dataManager.wwwWorldRecord.time.ToLocalTime().ToShortDateString() + ")";
+        string wwwWR = WORLD_WIDE + worldWideWR;
+        string wwwWRTime = "(" + dataManager.wwwWorldRecord.time.ToLocalTime().ToShortDateString() + ")";
 
-        spriteBatch.DrawString(spriteManager.scoreFontSmall, localWR2, new Vector2(xOffset, 40 + 2*height), Color.White);
-        spriteBatch.DrawString(spriteManager.scoreFontSmall, localWRTime2, new Vector2(xOffset + spriteManager.scoreFontSmall.MeasureString(WORLD_WIDE).X, 40 + 3*height), Color.White);
+        spriteBatch.DrawString(spriteManager.scoreFontSmall, wwwWR, new Vector2(xOffset, 40 + 2*height), Color.White);
+        spriteBatch.DrawString(spriteManager.scoreFontSmall, wwwWRTime, new Vector2(xOffset + spriteManager.scoreFontSmall.MeasureString(WORLD_WIDE).X, 40 + 3*height), Color.White);
       }
     }
 
