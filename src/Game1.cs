@@ -366,7 +366,6 @@ namespace SovietChallengeJavelin1980
 			}
 
 			StateManager sm2 = StateManager.GetInstance ();
-			DataManager dm2 = DataManager.GetInstance ();
 
 			GraphicsDevice.Clear (bgColor);
 		 

@@ -1017,10 +1017,8 @@ namespace SovietChallengeJavelin1980
 			// feet, so it stays on the ground during jumps.
 			float throwerY = 400 + (dataManager.track.allParts[0].GetTransformedOffset().Y + 100 - throwerCenter.Y) * zoom;
 			
-			var manager = this;
-			
 			// thrower shadow
-			spriteBatch.Draw(manager.throwerSpotShadow, new Rectangle((int)throwerLeftX, (int)throwerY, (int)(throwerRightX - throwerLeftX), 30), new Color(0, 0, 0, 51));
+			spriteBatch.Draw(throwerSpotShadow, new Rectangle((int)throwerLeftX, (int)throwerY, (int)(throwerRightX - throwerLeftX), 30), new Color(0, 0, 0, 51));
 			
 			if (!dataManager.thrower.IsJavelinHidden())
 			{
@@ -1042,7 +1040,7 @@ namespace SovietChallengeJavelin1980
 				// imagine longjump shadow from tail to the point it's taken
 				float javelinShadowRightX = width/2 + (javelinTipX - javelinCenter.X +  5) * zoom;
 				// A 5-pixel-tall strip centred on the shadow line by the -2 offset.
-				spriteBatch.Draw(manager.javelinSpotShadow, new Rectangle((int)javelinShadowLeftX, (int)javelinShadowY - 2, (int)(javelinShadowRightX - javelinShadowLeftX), 5), new Color(0, 0, 0, 51));
+				spriteBatch.Draw(javelinSpotShadow, new Rectangle((int)javelinShadowLeftX, (int)javelinShadowY - 2, (int)(javelinShadowRightX - javelinShadowLeftX), 5), new Color(0, 0, 0, 51));
 			}
 		}
 	}

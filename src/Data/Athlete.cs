@@ -328,25 +328,25 @@ namespace SovietChallengeJavelin1980.Data
                     pbCountWeb = -1;
                     pbPosWeb = -1;
                 }
-                if (result > stadiumBest[(int)dataManager.city].distance)
+                if (result > stadiumBest[dataManager.city].distance)
                 {
-                    stadiumBest[(int)dataManager.city].distance = result;
-                    stadiumBest[(int)dataManager.city].time = time;
+                    stadiumBest[dataManager.city].distance = result;
+                    stadiumBest[dataManager.city].time = time;
                     dataManager.recordNow = Records.PERSONAL_BEST;
-                    stbCountWeb[(int)dataManager.city] = -1;
-                    stbPosWeb[(int)dataManager.city] = -1;
+                    stbCountWeb[dataManager.city] = -1;
+                    stbPosWeb[dataManager.city] = -1;
                 }
                 // Only TYPE.HUMAN can set stadium or world records; computer throws never change
                 // them.
-                if (result > dataManager.stadiumRecord[(int)dataManager.city].distance && type == TYPE.HUMAN)
+                if (result > dataManager.stadiumRecord[dataManager.city].distance && type == TYPE.HUMAN)
                 {
                     // Clears the online copy of the record so it is fetched again after a local
                     // improvement.
-                    dataManager.wwwStadiumRecord[(int)dataManager.city] = new Result();
-                    dataManager.stadiumRecord[(int)dataManager.city].distance = result;
-                    dataManager.stadiumRecord[(int)dataManager.city].name = name;
-                    dataManager.stadiumRecord[(int)dataManager.city].team = team;
-                    dataManager.stadiumRecord[(int)dataManager.city].time = time;
+                    dataManager.wwwStadiumRecord[dataManager.city] = new Result();
+                    dataManager.stadiumRecord[dataManager.city].distance = result;
+                    dataManager.stadiumRecord[dataManager.city].name = name;
+                    dataManager.stadiumRecord[dataManager.city].team = team;
+                    dataManager.stadiumRecord[dataManager.city].time = time;
                     dataManager.recordNow = Records.STADIUM_RECORD;
                 }
                 if (result > dataManager.worldRecord.distance && type == TYPE.HUMAN)

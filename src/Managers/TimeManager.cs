@@ -107,7 +107,7 @@ namespace SovietChallengeJavelin1980.Managers
             }
             catch (Exception e)
             {
-                Game1.debugInfo.Add(e.Message.ToString());
+                Game1.debugInfo.Add(e.Message);
             }
         }
     }

@@ -56,7 +56,7 @@ namespace SovietChallengeJavelin1980.States
 
             // Bar width is 460 * (350 - speed) / 200, with speed being runningSpeed plus
             // runningSpeedChange: 350 gives an empty bar, 150 a full one, 250 half.
-            spriteBatch.Draw(sMgr.pixel, new Rectangle((int)(leftOffset + 10), 10,
+            spriteBatch.Draw(sMgr.pixel, new Rectangle(leftOffset + 10, 10,
                 (int)(460 * (data.runningSpeed + data.runningSpeedChange - 350) / -200), 45),
                 PASSIVE_METER);
         }

@@ -72,7 +72,6 @@ namespace SovietChallengeJavelin1980.States
 		public override void Init()
 		{
 			SoundManager soundManager = SoundManager.GetInstance();
-			SpriteManager spriteManager = SpriteManager.GetInstance();
 			DataManager dataManager = DataManager.GetInstance();
 
 			// Picks which hint DrawStatTexts shows; values 6 to 9 match no case there, so those
@@ -141,10 +140,6 @@ namespace SovietChallengeJavelin1980.States
 			TimeManager		 timeManager  = TimeManager.GetInstance();
 			SoundManager	 soundManager = SoundManager.GetInstance();
 			StateManager	 stateManager = StateManager.GetInstance();
-			DataManager		 dataManager  = DataManager.GetInstance();
-
-			// Seconds since the state started, clamped to 0..1; for example 250 ms gives 0.25.
-			float timeSinceInit = MathHelper.Clamp((float)(timeManager.GetTime().TotalGameTime.TotalMilliseconds - dataManager.stateStartTime.TotalMilliseconds) / 1000.0f, 0, 1);
 
 			foreach( TouchLocation location in touches ) {
         // Only releases count, and only while not paused, so one tap does exactly one step: the
@@ -191,7 +186,6 @@ namespace SovietChallengeJavelin1980.States
 		{
 			TimeManager		 timeManager		 = TimeManager.GetInstance();
 			DataManager		 dataManager		 = DataManager.GetInstance();
-			float                       zoom = GetZoom();
 			
 			// set the current arm and leg posture
 			if( dataManager.previousPosture == null ) {

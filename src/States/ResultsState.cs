@@ -61,8 +61,6 @@ namespace SovietChallengeJavelin1980.States
 
         public override void InitOnRestore()
         {
-            DataManager dataManager = DataManager.GetInstance();
-            SoundManager soundManager = SoundManager.GetInstance();
         }
 
         public override State GetStateEnum()
@@ -264,7 +262,6 @@ namespace SovietChallengeJavelin1980.States
 
         public override void Draw(GameTime originalGameTime, ElviviaSpriteBatch spriteBatch, TouchCollection touches)
         {
-            TimeManager timeManager = TimeManager.GetInstance();
             StateManager stateManager = StateManager.GetInstance();
             DataManager dataManager = DataManager.GetInstance();
             SpriteManager spriteManager = SpriteManager.GetInstance();

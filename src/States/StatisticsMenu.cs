@@ -234,8 +234,6 @@ namespace SovietChallengeJavelin1980.States
 
         public BaseState ControlTapped(Vector2 touch, List<Control> controls)
         {
-            StateManager sm = StateManager.GetInstance();
-
             foreach (Control c in controls)
             {
                 // Only the twelve ranking buttons react. After each press the list is re-sorted at
@@ -280,7 +278,6 @@ namespace SovietChallengeJavelin1980.States
 
         public override BaseState Update(GameTime gameTime, TouchCollection touches)
         {
-            StateManager sm = StateManager.GetInstance();
             base.Update(gameTime, touches);
 
             // Pressed highlighting is rebuilt on every frame. It lasts only while a held touch

@@ -767,7 +767,6 @@ namespace SovietChallengeJavelin1980.States
         public override void Draw(GameTime originalGameTime, ElviviaSpriteBatch spriteBatch, TouchCollection touches)
         {
             SpriteManager spriteManager = SpriteManager.GetInstance();
-            SoundManager soundManager = SoundManager.GetInstance();
 
             DataManager dataManager = DataManager.GetInstance();
 

@@ -61,7 +61,6 @@ namespace SovietChallengeJavelin1980.States
         {
             DataManager dm = DataManager.GetInstance();
             SoundManager sm = SoundManager.GetInstance();
-            StateManager manager = StateManager.GetInstance();
 
             // Crowd and applause loops from the event screens are stopped before the title music
             // starts, so they never play on top of it.
