@@ -235,7 +235,7 @@ namespace SovietChallengeJavelin1980.States
         {
             DataManager dataManager = DataManager.GetInstance();
             SpriteManager spriteManager = SpriteManager.GetInstance();
-            int leftOffset = SpriteManager.GFX_WIDTH;
+            int screenWidth = SpriteManager.GFX_WIDTH;
 
             Athlete currentCompetitor = dataManager.athletes.GetCurrentCompetitor();
 
@@ -243,13 +243,13 @@ namespace SovietChallengeJavelin1980.States
             // GetPosition is 0-based, so the check means ninth or worse after round 3.
             if (dataManager.athletes.GetPosition(currentCompetitor) > 7 && currentCompetitor.GetResultCount() >= 3)
             {
-                spriteBatch.Draw(spriteManager.pixel, new Rectangle(0, 545, leftOffset, 50), Color.Black);
+                spriteBatch.Draw(spriteManager.pixel, new Rectangle(0, 545, screenWidth, 50), Color.Black);
 
                 string text = "You did not qualify for rounds 4-6";
 
                 // The text is centred horizontally in the GFX_WIDTH-wide black band drawn above
                 // it.
-                spriteBatch.DrawString(spriteManager.scoreFontSmall, text, new Vector2(leftOffset / 2 - spriteManager.scoreFontSmall.MeasureString(text).X / 2, 553), Color.White);
+                spriteBatch.DrawString(spriteManager.scoreFontSmall, text, new Vector2(screenWidth / 2 - spriteManager.scoreFontSmall.MeasureString(text).X / 2, 553), Color.White);
             }
         }
 
