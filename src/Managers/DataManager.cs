@@ -562,8 +562,6 @@ namespace SovietChallengeJavelin1980.Managers
 				StreamReader reader = new StreamReader(isoFileStream);
 				string result = reader.ReadToEnd();
 				reader.Close();
-				isoFileStream.Close();
-				isoFileStream.Dispose();
 
 				return result;
 			}

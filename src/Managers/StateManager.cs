@@ -293,9 +293,6 @@ namespace SovietChallengeJavelin1980.Managers
                 String content = reader.ReadToEnd();
                 reader.Close();
 
-                storageStream.Close();
-                storageStream.Dispose();
-
                 return content;
 
             }
